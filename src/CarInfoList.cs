@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "CarInfoList", menuName = "Create CarInfoList")]
+public class CarInfoList : ScriptableObject
+{
+    public CheckGarageCar[] Cars;
+}

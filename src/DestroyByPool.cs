@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class DestroyByPool : Action {
+	public string Pool;
+	public GameObject Parent;
+		
+	public override ActionResult Process() {
+		var obj = GameObject.Find(Pool);
+		ObjectPool poolObject = obj.GetComponent<ObjectPool>();
+		if(Parent == null)
+		{
+			poolObject.Free(gameObject);
+		}
+		else
+		{
+			poolObject.Free(Parent);
+		}
+		return ActionResult.Success;
+	}
+}

@@ -1,0 +1,9 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class DisableTweens : Action {
+	public override ActionResult Process() {
+		DOTween.Kill(gameObject);
+		return ActionResult.Success;
+	}
+}

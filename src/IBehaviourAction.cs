@@ -1,0 +1,7 @@
+/// <summary>
+/// Process reports Success, Fail or Running through ActionResult.
+/// </summary>
+public interface IBehaviourAction
+{
+    ActionResult Process();
+}

@@ -1,0 +1,5 @@
+public class IfSwipeLeft : Action {
+	public override ActionResult Process() {
+		return GetComponent<CarInput>().IsSteerLeft ? ActionResult.Success : ActionResult.Fail;
+	}
+}

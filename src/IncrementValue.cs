@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class IncrementValue : Action {
+	public string ValueName;
+	public string CountName;
+
+	public override ActionResult Process() {
+		int coin = blackboard.GetValue<int>(ValueName);
+		int count = blackboard.GetValue<int>(CountName);
+		blackboard.SetValue<int>(ValueName, coin + count);
+		return ActionResult.Success;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LoadStartScene : Action
+{
+    public GameObject Game;
+
+    public override ActionResult Process()
+    {
+        return ActionResult.Success;
+    }
+}

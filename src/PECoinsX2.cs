@@ -1,0 +1,3 @@
+public class PECoinsX2 : PowerupEffect
+{
+}

@@ -1,0 +1,7 @@
+using SRAsset.Common.Constants;
+using UnityEngine;
+using UnityEngine.Assertions;
+
+public class PECoinsX7 : PowerupEffect
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.Assertions;
+
+public class PEHealth : PowerupEffect
+{
+    protected override void OnStart()
+    {
+        HealthManager.Instance.Health += 1;
+    }
+}

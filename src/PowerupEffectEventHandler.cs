@@ -1,0 +1,4 @@
+/// <summary>
+/// Takes no parameters, so subscribers get no details about the effect.
+/// </summary>
+public delegate void PowerupEffectEventHandler();

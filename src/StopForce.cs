@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class StopForce : MonoBehaviour 
+{
+
+	public float Force;
+
+
+	void FixedUpdate() 
+	{
+		bool stop = GetComponent<Blackboard>().GetValue<bool>("Stop");
+		if (stop)
+		{
+			Rigidbody body = GetComponent<Rigidbody>();
+			if (body.velocity.z > 0)
+			{
+				body.AddForce(Vector3.back * Force * 10000 * Time.deltaTime);
+			}
+		}
+	}
+}
