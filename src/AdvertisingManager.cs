@@ -39,7 +39,7 @@ public class AdvertisingManager :
     //Events
     //---------------------------------------------------------------
 
-    public event Action AdClosed = delegate { };
+    public event System.Action AdClosed = delegate { };
     /// <summary>
     /// Unlike AdClosed this has no empty default handler, so it is null-checked before being
     /// raised.

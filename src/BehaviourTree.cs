@@ -625,6 +625,15 @@ public class SetStringNode : BlackboardValueNode
 }
 
 
+public class SetVector3Node : BlackboardValueNode
+{
+    protected override object ConvertValue(string value)
+    {
+        return new Vector3Serializer().Deserialize(value);
+    }
+}
+
+
 [Serializable]
 public class SucceederNode : Node
 {

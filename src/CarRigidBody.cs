@@ -20,7 +20,7 @@ public class CarRigidBody : MonoBehaviour, ICrashEventHandler
     
     public void Crash(CrashReason reason)
     {
-        if (reason == CrashReason.Train)
+        if (reason == CrashReason.TrainFlatten)
             TrainFlattenCrash();
         else
             DynamicCrash(reason);

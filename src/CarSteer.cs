@@ -18,7 +18,7 @@ public class CarSteer : MonoBehaviour {
         }
     }
 
-    public event Action SteeringStarted = delegate {};
+    public event System.Action SteeringStarted = delegate {};
     
     private void Awake() {
         _carInput = GetComponent<CarInput>();

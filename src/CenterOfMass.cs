@@ -11,5 +11,6 @@ public class CenterOfMass : MonoBehaviour
 
     void Start()
     {
+        GetComponent<Rigidbody>().centerOfMass = _value;
     }
 }

@@ -20,7 +20,7 @@ public class CheckContentAvailable : MonoBehaviour
             if (AdvertisingManager.Instance.IsWatchVideoReady)
             {
                 _object.SetActive(true);
-                if (AdvertisingManager.Instance.CurrentReward == AdvertisingReward.Life)
+                if (AdvertisingManager.Instance.CurrentReward == AdvertisingReward.Heart)
                 {
                     CoinBonusLabel.gameObject.SetActive(false);
                     HeartIcon.gameObject.SetActive(true);

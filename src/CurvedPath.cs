@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class CurvedPath : MonoBehaviour
 {
-    public event Action SplineChanged = () => { };
+    public event System.Action SplineChanged = () => { };
 
     public Spline Spline
     {

@@ -15,7 +15,7 @@ public class DistanceManager : MonoBehaviour
     private float _startDistance;
     private bool _soundPlayed;
     //-------------------------------------------------------------
-    public event Action PassedThroughBestScoreLine = delegate { };
+    public event System.Action PassedThroughBestScoreLine = delegate { };
     //-------------------------------------------------------------
     public static DistanceManager Instance
     {

@@ -53,16 +53,16 @@ public class GameStateEvents {
     /// <summary>
     /// fired if game started from main menu
     /// </summary>
-    public event Action GameStarted = delegate {};
+    public event System.Action GameStarted = delegate {};
 
     /// <summary>
     /// fired if restarted by going to main menu and choose play (or tap button on “Game Over”
     /// </summary>
-    public event Action LevelRestarted = delegate {};
+    public event System.Action LevelRestarted = delegate {};
 
-    public event Action MovedToGarage = delegate {};
+    public event System.Action MovedToGarage = delegate {};
 
-    public event Action Crashed = delegate {};
+    public event System.Action Crashed = delegate {};
 
 
     public int GameOverCount {

@@ -9,7 +9,7 @@ public class HealthManager : MonoBehaviour
 
     private int _health;
 
-    public event Action HealthChanged = delegate { };
+    public event System.Action HealthChanged = delegate { };
     //---------------------------------------------------------------------
     public static HealthManager Instance { get; private set; }
 

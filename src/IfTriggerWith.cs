@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Stores;
 
 public class IfTriggerWith : Action {
 	public List<string> Tags;

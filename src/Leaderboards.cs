@@ -18,6 +18,8 @@ public class Leaderboards : MonoBehaviour
 		Instance = this;
 
 		DontDestroyOnLoad(gameObject);
+
+		Social.localUser.Authenticate(onProcessAuthentication);
 	}
 
 	void onProcessAuthentication(bool success)
@@ -32,6 +34,7 @@ public class Leaderboards : MonoBehaviour
 
 	public void ReportScore(int score)
 	{
+		Social.ReportScore(score, AndroidIDs.leaderboard_best_score, OnReportScore);
 	}
 
 	void OnReportScore(bool success)
@@ -42,5 +45,6 @@ public class Leaderboards : MonoBehaviour
 	public void ShowLeaderboards()
 	{
 		Debug.Log("Show Leaderboard");
+		Social.ShowLeaderboardUI();
 	}
 }

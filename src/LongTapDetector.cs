@@ -18,7 +18,7 @@ public class LongTapDetector : TouchableComponent {
 		// Fires once per hold: finger 0 only, after TapTime seconds, still over the collider and
 		// within DistanceTapLimit of the start.
 		if (!_activated && fingerId == 0 && time >= TapTime && _collider.OverlapPoint (wPos) && Vector3.Distance (_startPos, wPos) <= DistanceTapLimit) {
-			sendEvent(TapEvent, new TouchEvent(this, wPos, sPos));
+			sendEvent(TapEvent, new TouchEvent(this, wPos, sPos, fingerId));
 			_activated = true;
 		}
 	}

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class OptLevelGenerator : MonoBehaviour
 {
-    public event Action SectorGenerated = () => { };
+    public event System.Action SectorGenerated = () => { };
 
     public static OptLevelGenerator Instance { get; private set; }
     public int LoadedSectors { get; private set; }

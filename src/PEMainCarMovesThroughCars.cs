@@ -1,4 +1,3 @@
-using SRAsset.Common.Constants;
 using UnityEngine;
 using UnityEngine.Assertions;
 

@@ -1,5 +1,3 @@
-public delegate void PowerupEffectEventHandler();
-
 public abstract class PowerupEffect
 {
     public bool IsActive { get; private set; }

@@ -37,7 +37,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
     public static Purchaser Instance;
     
     public event Action<string> CarPurchased = (a) => { };
-    public event Action PurchaseFailed = () => { };
+    public event System.Action PurchaseFailed = () => { };
 
     private IStoreController m_StoreController;          
     private IExtensionProvider m_StoreExtensionProvider;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class SpawnObject : Action
+public class SpawnObject : Action, ISpawn
 {
     public bool Prewarm;
     public string PrewarmPrefab;
@@ -52,6 +52,13 @@ public class SpawnObject : Action
                 }
             }
         }
+    }
+
+
+    public void OnSpawn(string prefab)
+    {
+        blackboard.SetValue("Prefab", prefab);
+        Process();
     }
 
 

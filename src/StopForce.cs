@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class StopForce : MonoBehaviour 
+public class StopForce : MonoBehaviour, IStartBrakeHandler, IEndBrakeHandler
 {
 
 	public float Force;
@@ -17,5 +17,15 @@ public class StopForce : MonoBehaviour
 				body.AddForce(Vector3.back * Force * 10000 * Time.deltaTime);
 			}
 		}
+	}
+
+	public void OnStartBrake()
+	{
+		GetComponent<Blackboard>().SetValue("Stop", true);
+	}
+
+	public void OnEndBrake()
+	{
+		GetComponent<Blackboard>().SetValue("Stop", false);
 	}
 }
