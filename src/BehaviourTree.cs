@@ -109,7 +109,7 @@ public abstract class BehaviourTree : MonoBehaviour, PoolObjectInitializer
             _timer += deltaTime;
             if (_timer >= ExecutionInterval)
             {
-                _timer = ExecutionInterval - _timer;
+                _timer -= ExecutionInterval;
                 Execute();
             }
         }

@@ -4,7 +4,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Named-event bus. Listeners of events not marked permanent are dropped when the scene changes.
+/// Named-event bus. When the active scene changes, listeners of events not marked permanent are
+/// dropped unless they belong to the new scene.
 /// </summary>
 public class MessageManager
 {
@@ -123,13 +124,33 @@ public class MessageManager
         }
     }
 
+    /// <summary>
+    /// Runs after the new scene's objects have enabled, so their listeners are kept.
+    /// </summary>
     private static void Cleanup(Scene from, Scene to)
     {
         foreach (string name in new List<string>(_listeners.Keys))
         {
-            if (!_permanent.Contains(name))
+            if (_permanent.Contains(name))
+            {
+                continue;
+            }
+            Delegate kept = null;
+            foreach (Delegate listener in _listeners[name].GetInvocationList())
+            {
+                var component = listener.Target as Component;
+                if (component != null && component.gameObject.scene == to)
+                {
+                    kept = Delegate.Combine(kept, listener);
+                }
+            }
+            if (kept == null)
             {
                 _listeners.Remove(name);
+            }
+            else
+            {
+                _listeners[name] = kept;
             }
         }
     }

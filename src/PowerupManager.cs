@@ -183,7 +183,7 @@ public class PowerupManager
 		{
 			PowerupActivated(powerup);
 
-			_coroutineRunner.StartCoroutine(ActivationBlink(powerup));
+			_activateBlinkCoroutine = _coroutineRunner.StartCoroutine(ActivationBlink(powerup));
 
 			ActivateEffects(powerup);
 		}

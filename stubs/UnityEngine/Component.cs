@@ -65,6 +65,7 @@ namespace UnityEngine
 		internal IEnumerator m_Routine;
 		internal object m_Wait;
 		internal float m_WaitUntil;
+		internal int m_Frame;
 		internal bool m_Done;
 	}
 
@@ -152,6 +153,7 @@ namespace UnityEngine
 				if (y is WaitForSeconds ws) c.m_WaitUntil = Time.time + ws.m_Seconds;
 				if (y is WaitForSecondsRealtime wr) c.m_WaitUntil = Time.realtimeSinceStartup + wr.m_Seconds;
 				c.m_Wait = y ?? Coroutines.NextFrame;
+				c.m_Frame = Time.frameCount;
 				return;
 			}
 		}
@@ -172,7 +174,7 @@ namespace UnityEngine
 				case Host.PhaseFixed: return w is WaitForFixedUpdate;
 				case Host.PhaseEndOfFrame: return w is WaitForEndOfFrame;
 			}
-			if (w == NextFrame) return true;
+			if (w == NextFrame) return Time.frameCount > c.m_Frame;
 			if (w is WaitForSeconds) return Time.time >= c.m_WaitUntil;
 			if (w is WaitForSecondsRealtime) return Time.realtimeSinceStartup >= c.m_WaitUntil;
 			if (w is Coroutine other) return other.m_Done;

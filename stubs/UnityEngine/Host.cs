@@ -78,6 +78,7 @@ namespace UnityEngine.StandIn
 			Application.Reset();
 			PlayerPrefs.Reset();
 			SceneManager.Reset();
+			Social.Reset();
 			Random.InitState(0);
 		}
 

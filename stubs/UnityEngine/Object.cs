@@ -88,7 +88,12 @@ namespace UnityEngine
 			GameObject copy = CopyHierarchy(srcGo, map);
 			copy.name = srcGo.name + "(Clone)";
 			foreach (var pair in map.ToList())
-				if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map);
+				if (pair.Key is Component c)
+				{
+					(c as ISerializationCallbackReceiver)?.OnBeforeSerialize();
+					CopyFields(c, (Component)pair.Value, map);
+					(pair.Value as ISerializationCallbackReceiver)?.OnAfterDeserialize();
+				}
 			Transform t = copy.transform;
 			if (parent != null) t.SetParent(parent, worldSpace || position.HasValue);
 			if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }

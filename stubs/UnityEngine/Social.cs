@@ -13,7 +13,8 @@ namespace UnityEngine
 			public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
 		}
 
-		public static ILocalUser localUser { get; } = new LocalUser();
+		public static ILocalUser localUser { get; private set; } = new LocalUser();
+		internal static void Reset() { localUser = new LocalUser(); Scores.Clear(); }
 		// The last score reported to each leaderboard (stand-in only).
 		public static readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
 		public static void ReportScore(long score, string board, Action<bool> callback) { Scores[board] = score; callback?.Invoke(true); }
