@@ -156,7 +156,6 @@ public class Jobs24to27PhysicsCarTests : GameTest
 	[Fact]
 	public void ClampAngle_PullsYawBackAndEndsTheGameWhenOverturned()
 	{
-		typeof(GameStateEvents).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		GameObject car = Car(null, typeof(ClampAngle));
 		car.SetActive(true);
 		var board = car.GetComponent<Blackboard>();
@@ -315,8 +314,6 @@ public class Jobs24to27LookTests : GameTest
 	[Fact]
 	public void J27_CarLook_BrakeLightBlinkGhostSoundsAndCrashEffects()
 	{
-		typeof(GameStateEvents).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		typeof(PowerupManager).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		var settings = ScriptableObject.CreateInstance<PowerupManagerSettings>();
 		settings.ActivateBlinkTime = 1;
 		settings.DeactivateBlinkTime = 2;

@@ -15,9 +15,6 @@ public abstract class Jobs6to9Test : GameTest
 
 	protected Jobs6to9Test()
 	{
-		// A new process has no game-state or powerup singleton yet.
-		typeof(GameStateEvents).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		typeof(PowerupManager).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		var settings = ScriptableObject.CreateInstance<PowerupManagerSettings>();
 		settings.ActivateBlinkTime = 0.5f;
 		settings.DeactivateBlinkTime = 1f;
