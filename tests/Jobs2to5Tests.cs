@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.StandIn;
@@ -9,12 +8,6 @@ using Xunit;
 
 public abstract class Jobs2to5Test : GameTest
 {
-	protected Jobs2to5Test()
-	{
-		// A new process has no game-state singleton yet.
-		typeof(GameStateEvents).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-	}
-
 	protected static MusicManager Music(AudioMixer mixer = null)
 	{
 		var music = Make<AudioSource>("Music").gameObject.AddComponent<MusicManager>();
@@ -264,7 +257,6 @@ public class Jobs2to5RunTests : Jobs2to5Test
 		PlayerPrefs.SetFloat("BestScores", 100f);
 		Run();
 		Text top = Make<Text>("TopKm");
-		Social.Scores.Clear();
 		Host.Step();
 		GameStateEvents.Instance.FireStartGame();
 		Host.Run(1f);
