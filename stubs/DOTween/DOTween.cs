@@ -24,11 +24,6 @@ namespace DG.Tweening
 			return new TweenerCore<float>(FloatOps.Instance, null, getter, setter, endValue, duration);
 		}
 
-		public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
-		{
-			return new TweenerCore<Vector2>(Vector2Ops.Instance, null, getter, setter, endValue, duration);
-		}
-
 		public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
 		{
 			return new TweenerCore<Vector3>(Vector3Ops.Instance, null, getter, setter, endValue, duration);
@@ -55,11 +50,6 @@ namespace DG.Tweening
 			return TweenManager.Kill(targetOrId, complete);
 		}
 
-		public static int KillAll(bool complete = false)
-		{
-			return TweenManager.KillAll(complete);
-		}
-
 		// Whether a tween with that target is alive (delays included).
 		public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false)
 		{
@@ -75,8 +65,5 @@ namespace DG.Tweening.Core
 	// DOTween's settings asset (Resources/DOTweenSettings); the stand-in reads nothing from it.
 	public class DOTweenSettings : ScriptableObject
 	{
-		public bool useSafeMode = true;
-		public LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly;
-		public Ease defaultEaseType = Ease.OutQuad;
 	}
 }

@@ -58,12 +58,6 @@ namespace DG.Tweening
 			return t;
 		}
 
-		public static T SetTarget<T>(this T t, object target) where T : Tween
-		{
-			if (t != null && t.active) t.target = target;
-			return t;
-		}
-
 		// Makes it a FROM tween: the target jumps now to the given value (current + given once SetRelative is
 		// chained, before or after) and tweens back to its current value.
 		public static T From<T>(this T t, bool isRelative = false) where T : Tweener
@@ -214,11 +208,6 @@ namespace DG.Tweening
 			return Shortcut.Vector3(target, () => target.localScale, v => target.localScale = v, endValue, duration);
 		}
 
-		public static Tweener DOScale(this Transform target, float endValue, float duration)
-		{
-			return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
-		}
-
 		public static Tweener DOScaleY(this Transform target, float endValue, float duration)
 		{
 			return Shortcut.Float(target, () => target.localScale.y, y => { Vector3 s = target.localScale; s.y = y; target.localScale = s; }, endValue, duration);
@@ -236,11 +225,6 @@ namespace DG.Tweening
 		public static Tweener DOFade(this Graphic target, float endValue, float duration)
 		{
 			return Shortcut.Alpha(target, () => target.color, c => target.color = c, endValue, duration);
-		}
-
-		public static Tweener DOColor(this Graphic target, Color endValue, float duration)
-		{
-			return Shortcut.Color(target, () => target.color, c => target.color = c, endValue, duration);
 		}
 	}
 

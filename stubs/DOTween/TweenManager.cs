@@ -107,19 +107,6 @@ namespace DG.Tweening.Core
 			return n;
 		}
 
-		internal static int KillAll(bool complete)
-		{
-			int n = 0;
-			BeginCollect();
-			try
-			{
-				foreach (Tween t in s_Active.ToArray())
-					if (t.active && !t.isSequenced) { Kill(t, complete); n++; }
-			}
-			finally { EndCollect(); }
-			return n;
-		}
-
 		internal static void Kill(Tween t, bool complete)
 		{
 			if (t == null || !t.active || t.isSequenced) return;

@@ -34,18 +34,10 @@ namespace UnityEngine.Audio
 	public class AudioMixer : Object
 	{
 		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-		readonly List<AudioMixerSnapshot> m_Snapshots = new List<AudioMixerSnapshot>();
 		// The snapshot last transitioned to (stand-in only).
 		public AudioMixerSnapshot currentSnapshot { get; internal set; }
 		public bool SetFloat(string name, float value) { m_Floats[name] = value; return true; }
 		public bool GetFloat(string name, out float value) { return m_Floats.TryGetValue(name, out value); }
-		// Gives the mixer's snapshot of that name, made on first request.
-		public AudioMixerSnapshot FindSnapshot(string name)
-		{
-			AudioMixerSnapshot s = m_Snapshots.Find(x => x.name == name);
-			if (s == null) m_Snapshots.Add(s = new AudioMixerSnapshot { name = name, audioMixer = this });
-			return s;
-		}
 	}
 
 	public class AudioMixerGroup : Object { }

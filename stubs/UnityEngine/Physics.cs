@@ -107,15 +107,4 @@ namespace UnityEngine
 		public Vector2 size { get; set; } = Vector2.one;
 		internal override bool Contains(Vector2 p) { return Mathf.Abs(p.x) <= size.x / 2 && Mathf.Abs(p.y) <= size.y / 2; }
 	}
-
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius { get; set; } = 0.5f;
-		// The circle stays round: its radius scales with the larger of the x and y scales.
-		internal override bool Contains(Vector2 p)
-		{
-			Vector3 s = transform.lossyScale;
-			return new Vector2(p.x * s.x, p.y * s.y).magnitude <= radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
-		}
-	}
 }

@@ -58,7 +58,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get; set; }
 		// The renderer's own copy, made from sharedMaterial on first access.
 		public Material material
@@ -140,7 +139,6 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		bool m_Playing;
-		public bool isPlaying { get { return m_Playing; } }
 		public void Play() { m_Playing = true; }
 	}
 

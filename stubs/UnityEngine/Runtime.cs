@@ -17,13 +17,11 @@ namespace UnityEngine
 		public static float fixedTime { get; private set; }
 		public static float deltaTime { get { return s_Delta; } }
 		public static float unscaledDeltaTime { get { return s_Unscaled; } }
-		public static float smoothDeltaTime { get { return s_Delta; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
 		public static float realtimeSinceStartup { get { return Host.RealTime; } }
-		public static float timeSinceLevelLoad { get { return time - s_LevelLoad; } }
 		static float s_LevelLoad;
 		internal static void LevelLoaded() { s_LevelLoad = time; }
 		internal static void BeginFrame(float unscaled)
@@ -50,22 +48,18 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_PrevKeys = new HashSet<KeyCode>(), s_FrameKeys = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_FrameKeys = new HashSet<KeyCode>();
 		static readonly bool[] s_Mouse = new bool[3], s_PrevMouse = new bool[3], s_FrameMouse = new bool[3];
 		public static Vector3 mousePosition { get; set; }
 		public static Vector3 acceleration { get; set; }
 		public static Touch[] touches { get; set; } = new Touch[0];
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
-		public static bool multiTouchEnabled { get; set; }
-		public static bool anyKey { get { return s_FrameKeys.Count > 0 || s_FrameMouse.Any(b => b); } }
 
 		// The host presses or releases a mouse button or key; the press is seen from the next frame on.
 		public static void SetMouseButton(int button, bool down) { s_Mouse[button] = down; }
@@ -75,19 +69,16 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return s_FrameMouse[button] && !s_PrevMouse[button]; }
 		public static bool GetMouseButtonUp(int button) { return !s_FrameMouse[button] && s_PrevMouse[button]; }
 		public static bool GetKey(KeyCode key) { return s_FrameKeys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return s_FrameKeys.Contains(key) && !s_PrevKeys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !s_FrameKeys.Contains(key) && s_PrevKeys.Contains(key); }
 
 		internal static void BeginFrame()
 		{
 			for (int i = 0; i < 3; i++) { s_PrevMouse[i] = s_FrameMouse[i]; s_FrameMouse[i] = s_Mouse[i]; }
-			s_PrevKeys.Clear(); s_PrevKeys.UnionWith(s_FrameKeys);
 			s_FrameKeys.Clear(); s_FrameKeys.UnionWith(s_Keys);
 		}
 		internal static void Reset()
 		{
 			for (int i = 0; i < 3; i++) s_Mouse[i] = s_PrevMouse[i] = s_FrameMouse[i] = false;
-			s_Keys.Clear(); s_PrevKeys.Clear(); s_FrameKeys.Clear();
+			s_Keys.Clear(); s_FrameKeys.Clear();
 			mousePosition = acceleration = Vector3.zero;
 			touches = new Touch[0];
 		}
@@ -100,13 +91,8 @@ namespace UnityEngine
 	{
 		public static int width { get; set; } = 720;
 		public static int height { get; set; } = 1280;
-		public static float dpi { get; set; } = 320;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static bool autorotateToPortrait { get; set; }
-		public static bool autorotateToPortraitUpsideDown { get; set; }
-		public static bool autorotateToLandscapeLeft { get; set; }
-		public static bool autorotateToLandscapeRight { get; set; }
 		internal static void Reset() { width = 720; height = 1280; orientation = ScreenOrientation.Portrait; sleepTimeout = SleepTimeout.SystemSetting; }
 	}
 
@@ -117,12 +103,9 @@ namespace UnityEngine
 	{
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		public static bool isShowingSplashScreen { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
-		public static string version { get; set; } = "1.0";
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
 		static string s_DataPath;
 		public static string persistentDataPath
 		{
@@ -133,11 +116,7 @@ namespace UnityEngine
 			}
 			set { s_DataPath = value; Directory.CreateDirectory(value); }
 		}
-		public static readonly List<string> OpenedUrls = new List<string>();
-		public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
-		public static bool HasQuit { get; private set; }
-		public static void Quit() { HasQuit = true; }
-		internal static void Reset() { platform = RuntimePlatform.Android; isShowingSplashScreen = false; targetFrameRate = -1; OpenedUrls.Clear(); HasQuit = false; }
+		internal static void Reset() { platform = RuntimePlatform.Android; isShowingSplashScreen = false; targetFrameRate = -1; }
 	}
 
 	public static class PlayerPrefs
@@ -147,13 +126,8 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) { s_Values[key] = value; }
 		public static void SetFloat(string key, float value) { s_Values[key] = value; }
-		public static void SetString(string key, string value) { s_Values[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return s_Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0) { return s_Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static string GetString(string key, string defaultValue = "") { return s_Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_Values.Remove(key); }
-		public static void DeleteAll() { s_Values.Clear(); }
 		public static void Save()
 		{
 			File.WriteAllLines(FilePath, s_Values.Select(p => p.Key + "\t" + (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture).Replace("\n", "\\n")));
@@ -164,10 +138,6 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load(string path) { return Host.Resources.TryGetValue(path, out Object o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-		public static Object Load(string path, Type systemTypeInstance) { Object o = Load(path); return systemTypeInstance.IsInstanceOfType(o) ? o : null; }
-		public static T[] LoadAll<T>(string path) where T : Object { return Host.Resources.Where(p => p.Key.StartsWith(path)).Select(p => p.Value).OfType<T>().ToArray(); }
-		public static void UnloadAsset(Object assetToUnload) { }
 		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
 	}
 
@@ -183,47 +153,25 @@ namespace UnityEngine
 			if (Host.LogToConsole) Console.WriteLine(line);
 		}
 		public static void Log(object message) { Write(LogType.Log, message); }
-		public static void Log(object message, Object context) { Write(LogType.Log, message); }
-		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
-		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
-		public static void Break() { }
 	}
 
 	public static class Gizmos
 	{
 		public static Color color { get; set; }
 		public static void DrawSphere(Vector3 center, float radius) { }
-		public static void DrawWireSphere(Vector3 center, float radius) { }
 		public static void DrawLine(Vector3 from, Vector3 to) { }
-		public static void DrawCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireMesh(Mesh mesh, Vector3 position, Quaternion rotation) { }
 		public static void DrawWireMesh(Mesh mesh, Vector3 position, Quaternion rotation, Vector3 scale) { }
 	}
 
 	public static class QualitySettings
 	{
 		static int s_Level = 2;
-		public static string[] names { get; } = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
 		public static int GetQualityLevel() { return s_Level; }
 		public static void SetQualityLevel(int index) { s_Level = index; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_Level = index; }
 	}
-
-	public static class SystemInfo
-	{
-		public static string deviceUniqueIdentifier { get { return "standin-device"; } }
-		public static string deviceModel { get { return "StandIn"; } }
-	}
-
-	public static class Handheld { public static int Vibrations { get; private set; } public static void Vibrate() { Vibrations++; } }
 
 	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -233,7 +181,6 @@ namespace UnityEngine
 	public class RuntimeInitializeOnLoadMethodAttribute : Attribute
 	{
 		public RuntimeInitializeLoadType loadType { get; }
-		public RuntimeInitializeOnLoadMethodAttribute() { loadType = RuntimeInitializeLoadType.AfterSceneLoad; }
 		public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { this.loadType = loadType; }
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -244,20 +191,13 @@ namespace UnityEngine
 		internal Type m_Type0, m_Type1, m_Type2;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
 		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
 	}
-	public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } public int order { get; set; } }
+	public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } }
 	public sealed class ExecuteInEditMode : Attribute { }
-	public sealed class DisallowMultipleComponent : Attribute { }
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
-	public abstract class PropertyAttribute : Attribute { public int order { get; set; } }
+	public abstract class PropertyAttribute : Attribute { }
 	public sealed class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
 	public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-	public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-	public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-	public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
 
 	public interface ISerializationCallbackReceiver
 	{
@@ -282,10 +222,8 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly string m_Text;
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { m_Text = text; }
 		public string text { get { return m_Text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_Text); } }
 	}
 }
 

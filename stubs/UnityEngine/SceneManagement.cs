@@ -13,10 +13,7 @@ namespace UnityEngine.SceneManagement
 		internal string m_Name;
 		internal int m_Handle;
 		public string name { get { return m_Name; } }
-		public int buildIndex { get { return SceneManager.BuildIndex(m_Name); } }
-		public bool isLoaded { get { return m_Name != null; } }
 		public bool IsValid() { return m_Name != null; }
-		public int handle { get { return m_Handle; } }
 		public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
 		public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }
 		public override bool Equals(object o) { return o is Scene s && s == this; }
@@ -33,16 +30,11 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene, Scene> activeSceneChanged;
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 		public static event Action<Scene> sceneUnloaded;
-		public static int sceneCount { get { return 1; } }
 
-		internal static int BuildIndex(string name) { int i = s_BuildOrder.IndexOf(name); return i >= 0 ? i : -1; }
 		public static Scene GetActiveScene() { return s_Active; }
-		public static Scene GetSceneByName(string name) { return s_Active.m_Name == name ? s_Active : default; }
-		public static bool SetActiveScene(Scene scene) { s_Active = scene; return true; }
 
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { s_Queue.Add((sceneName, mode, null)); }
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { LoadScene(s_BuildOrder[sceneBuildIndex], mode); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
@@ -50,8 +42,6 @@ namespace UnityEngine.SceneManagement
 			s_Queue.Add((sceneName, mode, op));
 			return op;
 		}
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { return LoadSceneAsync(s_BuildOrder[sceneBuildIndex], mode); }
-		public static AsyncOperation UnloadSceneAsync(string sceneName) { var op = new AsyncOperation(); op.Complete(); return op; }
 
 		// Loads queued scenes at the end of the frame, as the player does.
 		internal static void EndOfFrame()

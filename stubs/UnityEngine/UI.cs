@@ -78,7 +78,6 @@ namespace UnityEngine.UI
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 		float m_Value, m_Min, m_Max = 1;
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-		public float minValue { get { return m_Min; } set { m_Min = value; Set(m_Value, true); } }
 		public float maxValue { get { return m_Max; } set { m_Max = value; Set(m_Value, true); } }
 		public float value { get { return m_Value; } set { Set(value, true); } }
 		protected virtual void Set(float input, bool sendCallback)

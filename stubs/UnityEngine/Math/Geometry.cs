@@ -4,167 +4,105 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    [Serializable]
-    public struct Rect : IEquatable<Rect>
-    {
-        float m_XMin, m_YMin, m_Width, m_Height;
+	[Serializable]
+	public struct Rect : IEquatable<Rect>
+	{
+		float m_XMin, m_YMin, m_Width, m_Height;
 
-        public Rect(float x, float y, float width, float height) { m_XMin = x; m_YMin = y; m_Width = width; m_Height = height; }
-        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
+		public Rect(float x, float y, float width, float height) { m_XMin = x; m_YMin = y; m_Width = width; m_Height = height; }
 
-        public static Rect zero => new Rect(0f, 0f, 0f, 0f);
+		public float x { get => m_XMin; set => m_XMin = value; }
+		public float y { get => m_YMin; set => m_YMin = value; }
+		public float width { get => m_Width; set => m_Width = value; }
+		public float height { get => m_Height; set => m_Height = value; }
 
-        public float x { get => m_XMin; set => m_XMin = value; }
-        public float y { get => m_YMin; set => m_YMin = value; }
-        public float width { get => m_Width; set => m_Width = value; }
-        public float height { get => m_Height; set => m_Height = value; }
-        public Vector2 position { get => new Vector2(m_XMin, m_YMin); set { m_XMin = value.x; m_YMin = value.y; } }
-        public Vector2 size { get => new Vector2(m_Width, m_Height); set { m_Width = value.x; m_Height = value.y; } }
-        public Vector2 center
-        {
-            get => new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f);
-            set { m_XMin = value.x - m_Width / 2f; m_YMin = value.y - m_Height / 2f; }
-        }
-        public Vector2 min => new Vector2(xMin, yMin);
-        public Vector2 max => new Vector2(xMax, yMax);
-        public float xMin { get => m_XMin; set { float old = xMax; m_XMin = value; m_Width = old - m_XMin; } }
-        public float yMin { get => m_YMin; set { float old = yMax; m_YMin = value; m_Height = old - m_YMin; } }
-        public float xMax { get => m_Width + m_XMin; set => m_Width = value - m_XMin; }
-        public float yMax { get => m_Height + m_YMin; set => m_Height = value - m_YMin; }
+		public bool Equals(Rect other) =>
+			x.Equals(other.x) && y.Equals(other.y) && width.Equals(other.width) && height.Equals(other.height);
+		public override bool Equals(object other) => other is Rect r && Equals(r);
+		public override int GetHashCode() =>
+			x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1);
 
-        // Min edges inclusive, max edges exclusive; assumes a non-negative size.
-        public bool Contains(Vector2 point) =>
-            point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        public bool Contains(Vector3 point) => Contains(new Vector2(point.x, point.y));
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture,
+			"(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
+	}
 
-        public static bool operator ==(Rect lhs, Rect rhs) =>
-            lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
-        public static bool operator !=(Rect lhs, Rect rhs) => !(lhs == rhs);
-        public bool Equals(Rect other) =>
-            x.Equals(other.x) && y.Equals(other.y) && width.Equals(other.width) && height.Equals(other.height);
-        public override bool Equals(object other) => other is Rect r && Equals(r);
-        public override int GetHashCode() =>
-            x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1);
+	/// <summary>Axis-aligned box stored as center and extents (half the size).</summary>
+	[Serializable]
+	public struct Bounds : IEquatable<Bounds>
+	{
+		Vector3 m_Center, m_Extents;
 
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture,
-            "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
-    }
+		public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
 
-    /// <summary>Axis-aligned box stored as center and extents (half the size).</summary>
-    [Serializable]
-    public struct Bounds : IEquatable<Bounds>
-    {
-        Vector3 m_Center, m_Extents;
+		public Vector3 center { get => m_Center; set => m_Center = value; }
+		public Vector3 extents { get => m_Extents; set => m_Extents = value; }
+		public Vector3 min { get => m_Center - m_Extents; set => SetMinMax(value, max); }
+		public Vector3 max { get => m_Center + m_Extents; set => SetMinMax(min, value); }
 
-        public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
+		public void SetMinMax(Vector3 min, Vector3 max)
+		{
+			m_Extents = (max - min) * 0.5f;
+			m_Center = min + m_Extents;
+		}
 
-        public Vector3 center { get => m_Center; set => m_Center = value; }
-        public Vector3 size { get => m_Extents * 2f; set => m_Extents = value * 0.5f; }
-        public Vector3 extents { get => m_Extents; set => m_Extents = value; }
-        public Vector3 min { get => m_Center - m_Extents; set => SetMinMax(value, max); }
-        public Vector3 max { get => m_Center + m_Extents; set => SetMinMax(min, value); }
+		public void Encapsulate(Vector3 point) => SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
 
-        public void SetMinMax(Vector3 min, Vector3 max)
-        {
-            m_Extents = (max - min) * 0.5f;
-            m_Center = min + m_Extents;
-        }
+		public bool Equals(Bounds other) => center.Equals(other.center) && extents.Equals(other.extents);
+		public override bool Equals(object other) => other is Bounds b && Equals(b);
+		public override int GetHashCode() => center.GetHashCode() ^ (extents.GetHashCode() << 2);
 
-        // Points on the faces count as inside.
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min, hi = max;
-            return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y
-                && point.z >= lo.z && point.z <= hi.z;
-        }
-        public void Encapsulate(Vector3 point) => SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.center - bounds.extents);
-            Encapsulate(bounds.center + bounds.extents);
-        }
-        public void Expand(float amount) { amount *= 0.5f; m_Extents += new Vector3(amount, amount, amount); }
-        public void Expand(Vector3 amount) { m_Extents += amount * 0.5f; }
-        public bool Intersects(Bounds bounds) =>
-            min.x <= bounds.max.x && max.x >= bounds.min.x && min.y <= bounds.max.y && max.y >= bounds.min.y
-            && min.z <= bounds.max.z && max.z >= bounds.min.z;
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture,
+			"Center: {0}, Extents: {1}", m_Center, m_Extents);
+	}
 
-        public static bool operator ==(Bounds lhs, Bounds rhs) => lhs.center == rhs.center && lhs.extents == rhs.extents;
-        public static bool operator !=(Bounds lhs, Bounds rhs) => !(lhs == rhs);
-        public bool Equals(Bounds other) => center.Equals(other.center) && extents.Equals(other.extents);
-        public override bool Equals(object other) => other is Bounds b && Equals(b);
-        public override int GetHashCode() => center.GetHashCode() ^ (extents.GetHashCode() << 2);
+	[Serializable]
+	public struct Ray
+	{
+		Vector3 m_Origin, m_Direction;
 
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture,
-            "Center: {0}, Extents: {1}", m_Center, m_Extents);
-    }
+		// The direction is stored normalized.
+		public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
 
-    [Serializable]
-    public struct Ray
-    {
-        Vector3 m_Origin, m_Direction;
+		public Vector3 origin { get => m_Origin; set => m_Origin = value; }
+		public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
 
-        // The direction is stored normalized.
-        public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
+		public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
 
-        public Vector3 origin { get => m_Origin; set => m_Origin = value; }
-        public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture,
+			"Origin: {0}, Dir: {1}", m_Origin, m_Direction);
+	}
 
-        public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
+	/// <summary>Points p on the plane satisfy Dot(normal, p) + distance = 0.</summary>
+	[Serializable]
+	public struct Plane
+	{
+		Vector3 m_Normal;
+		float m_Distance;
 
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture,
-            "Origin: {0}, Dir: {1}", m_Origin, m_Direction);
-    }
+		public Plane(Vector3 inNormal, Vector3 inPoint)
+		{
+			m_Normal = Vector3.Normalize(inNormal);
+			m_Distance = -Vector3.Dot(m_Normal, inPoint);
+		}
 
-    /// <summary>Points p on the plane satisfy Dot(normal, p) + distance = 0.</summary>
-    [Serializable]
-    public struct Plane
-    {
-        Vector3 m_Normal;
-        float m_Distance;
+		/// <summary>
+		/// True when the ray hits the plane in front of its origin. A ray parallel to the plane
+		/// gives false with enter 0; one pointing away gives false with a negative enter.
+		/// </summary>
+		public bool Raycast(Ray ray, out float enter)
+		{
+			float vdot = Vector3.Dot(ray.direction, m_Normal);
+			float ndot = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
+			if (Mathf.Approximately(vdot, 0f))
+			{
+				enter = 0f;
+				return false;
+			}
+			enter = ndot / vdot;
+			return enter > 0f;
+		}
 
-        public Plane(Vector3 inNormal, Vector3 inPoint)
-        {
-            m_Normal = Vector3.Normalize(inNormal);
-            m_Distance = -Vector3.Dot(m_Normal, inPoint);
-        }
-        public Plane(Vector3 inNormal, float d)
-        {
-            m_Normal = Vector3.Normalize(inNormal);
-            m_Distance = d;
-        }
-        public Plane(Vector3 a, Vector3 b, Vector3 c)
-        {
-            m_Normal = Vector3.Normalize(Vector3.Cross(b - a, c - a));
-            m_Distance = -Vector3.Dot(m_Normal, a);
-        }
-
-        public Vector3 normal { get => m_Normal; set => m_Normal = value; }
-        public float distance { get => m_Distance; set => m_Distance = value; }
-
-        public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(m_Normal, point) + m_Distance;
-        public bool GetSide(Vector3 point) => Vector3.Dot(m_Normal, point) + m_Distance > 0f;
-        public Vector3 ClosestPointOnPlane(Vector3 point) =>
-            point - m_Normal * (Vector3.Dot(m_Normal, point) + m_Distance);
-
-        /// <summary>
-        /// True when the ray hits the plane in front of its origin. A ray parallel to the plane
-        /// gives false with enter 0; one pointing away gives false with a negative enter.
-        /// </summary>
-        public bool Raycast(Ray ray, out float enter)
-        {
-            float vdot = Vector3.Dot(ray.direction, m_Normal);
-            float ndot = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
-            if (Mathf.Approximately(vdot, 0f))
-            {
-                enter = 0f;
-                return false;
-            }
-            enter = ndot / vdot;
-            return enter > 0f;
-        }
-
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture,
-            "(normal:{0}, distance:{1:F1})", m_Normal, m_Distance);
-    }
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture,
+			"(normal:{0}, distance:{1:F1})", m_Normal, m_Distance);
+	}
 }

@@ -3,44 +3,23 @@ using System;
 
 namespace UnityEngine
 {
-    /// <summary>A 32-bit mask with one bit per layer. Only Unity's builtin layer names are known.</summary>
-    [Serializable]
-    public struct LayerMask
-    {
-        static readonly string[] s_Names =
-        {
-            "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
-            "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
-            "", "", "", "", "", "", "", "",
-        };
+	/// <summary>A 32-bit mask with one bit per layer. Only Unity's builtin layer names are known.</summary>
+	[Serializable]
+	public struct LayerMask
+	{
+		static readonly string[] s_Names =
+		{
+			"Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
+			"", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
+			"", "", "", "", "", "", "", "",
+		};
 
-        int m_Mask;
+		int m_Mask;
 
-        public int value { get => m_Mask; set => m_Mask = value; }
+		public static implicit operator int(LayerMask mask) => mask.m_Mask;
+		public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
 
-        public static implicit operator int(LayerMask mask) => mask.m_Mask;
-        public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
-
-        /// <summary>"" for layers without a builtin name and for indexes outside 0..31.</summary>
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_Names[layer] : "";
-
-        /// <summary>-1 when no layer has that name.</summary>
-        public static int NameToLayer(string layerName)
-        {
-            if (string.IsNullOrEmpty(layerName)) return -1;
-            return Array.IndexOf(s_Names, layerName);
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            if (layerNames == null) throw new ArgumentNullException(nameof(layerNames));
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1) mask |= 1 << layer;
-            }
-            return mask;
-        }
-    }
+		/// <summary>"" for layers without a builtin name and for indexes outside 0..31.</summary>
+		public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_Names[layer] : "";
+	}
 }
