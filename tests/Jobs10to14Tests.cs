@@ -378,6 +378,7 @@ public class Jobs10to14GarageTests : Jobs10to14Base
 		Assert.Equal(1, PlayerPrefs.GetInt("GarageCar_5"));
 		Assert.Null(check.GetComponentInChildren<ClosedCar>());
 		Assert.NotNull(check.transform.Find("GarageCar_5(Clone)"));
+		Assert.Single(Analytics.MonoSingleton<Analytics.Flurry>.Instance.Events, e => e.Name == "BuyCar" && e.Parameters["CarName"] == "GarageCar_5");
 		NoErrors();
 	}
 

@@ -159,30 +159,6 @@ public class Jobs15to19Tests : GameTest
 	}
 
 	[Fact]
-	public void ClosedCar_TryUnlockBuysOnlyWithEnoughCoins()
-	{
-		GameObject car = Host.Prefab("GarageCar_3", null);
-		var slot = Make<CheckGarageCar>("Slot");
-		slot.Car = car;
-		slot.ClosedCar = Host.Prefab("Closed", go => go.AddComponent<ClosedCar>());
-		slot.Coins = 100;
-		CoinsManager.Instance.Coins = 99;
-		Host.Step();
-		var closed = slot.GetComponentInChildren<ClosedCar>();
-		closed.TryUnlock();
-		Assert.Equal(99, CoinsManager.Instance.Coins);
-		CoinsManager.Instance.Coins = 150;
-		closed.TryUnlock();
-		Host.Step();
-		Assert.Equal(50, CoinsManager.Instance.Coins);
-		Assert.Equal(1, PlayerPrefs.GetInt("GarageCar_3"));
-		Assert.Null(slot.GetComponentInChildren<ClosedCar>());
-		Assert.Equal("GarageCar_3(Clone)", slot.transform.GetChild(0).name);
-		Assert.Single(MonoSingleton<Flurry>.Instance.Events, e => e.Name == "BuyCar" && e.Parameters["CarName"] == "GarageCar_3");
-		NoErrors();
-	}
-
-	[Fact]
 	public void J18_Leaderboard_SignsInReportsTenthsAndShows()
 	{
 		var board = Make<Leaderboards>();
