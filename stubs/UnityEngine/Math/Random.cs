@@ -1,6 +1,4 @@
 // Stand-in for Unity's Random (math only, not the engine).
-using System;
-
 namespace UnityEngine
 {
 	/// <summary>
