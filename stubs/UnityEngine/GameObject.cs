@@ -19,13 +19,13 @@ namespace UnityEngine
 		internal Scene m_Scene;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, false, false) { Host.Created(this); }
-		public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0, false)
+		public GameObject(string name) : this(name, false) { Host.Created(this); }
+		public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
 		{
 			Host.Created(this);
 			foreach (Type t in components) if (t != typeof(Transform) && t != typeof(RectTransform)) AddComponent(t);
 		}
-		internal GameObject(string name, bool rect, bool cloning)
+		internal GameObject(string name, bool rect)
 		{
 			this.name = name;
 			m_IsAsset = Host.BuildingAsset;

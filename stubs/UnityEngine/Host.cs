@@ -16,7 +16,6 @@ namespace UnityEngine.StandIn
 		static readonly List<Component> s_PendingStart = new List<Component>();
 		internal static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		internal static readonly Dictionary<string, Object> Resources = new Dictionary<string, Object>();
-		static bool s_Started;
 		static float s_FixedAccumulator;
 
 		public static bool BuildingAsset { get; private set; }
@@ -48,14 +47,11 @@ namespace UnityEngine.StandIn
 		// Runs [RuntimeInitializeOnLoadMethod] methods of the given assemblies, then loads the first scene if named.
 		public static void Start(string firstScene, params Assembly[] assemblies)
 		{
-			s_Started = true;
-			foreach (Assembly a in assemblies)
-				foreach (MethodInfo m in a.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(m => m.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute), false)).OrderBy(m => m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>().loadType == RuntimeInitializeLoadType.AfterSceneLoad))
-					if (m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>().loadType == RuntimeInitializeLoadType.BeforeSceneLoad) m.Invoke(null, null);
+			var methods = assemblies.SelectMany(a => a.GetTypes()).SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				.Select(m => (method: m, attribute: m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>())).Where(p => p.attribute != null).ToList();
+			foreach (var p in methods) if (p.attribute.loadType == RuntimeInitializeLoadType.BeforeSceneLoad) p.method.Invoke(null, null);
 			if (firstScene != null) SceneManager.Load(firstScene, LoadSceneMode.Single, null);
-			foreach (Assembly a in assemblies)
-				foreach (MethodInfo m in a.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(m => m.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute), false)))
-					if (m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>().loadType == RuntimeInitializeLoadType.AfterSceneLoad) m.Invoke(null, null);
+			foreach (var p in methods) if (p.attribute.loadType == RuntimeInitializeLoadType.AfterSceneLoad) p.method.Invoke(null, null);
 		}
 
 		// Forgets every object, scene, resource, pref and clock: a fresh player for the next test.
@@ -70,7 +66,6 @@ namespace UnityEngine.StandIn
 			Exceptions.Clear();
 			Log.Clear();
 			s_FixedAccumulator = 0;
-			s_Started = false;
 			RealTime = 0;
 			Time.Reset();
 			Input.Reset();
@@ -243,7 +238,6 @@ namespace UnityEngine.StandIn
 		public static void Step() { Step(FrameTime); }
 		public static void Step(float unscaledDelta)
 		{
-			if (!s_Started) s_Started = true;
 			RealTime += unscaledDelta;
 			Input.BeginFrame();
 			Time.BeginFrame(unscaledDelta);

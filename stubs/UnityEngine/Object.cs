@@ -23,19 +23,13 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		static bool IsAlive(Object o) { return !ReferenceEquals(o, null) && !o.m_Destroyed; }
-		public static bool operator ==(Object a, Object b)
-		{
-			if (ReferenceEquals(a, b)) return true;
-			bool la = IsAlive(a), lb = IsAlive(b);
-			if (!la && !lb) return true;
-			return false;
-		}
+		public static bool operator ==(Object a, Object b) { return ReferenceEquals(a, b) || (!IsAlive(a) && !IsAlive(b)); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return IsAlive(o); }
 
-		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, true, position, rotation); }
+		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
+		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, null, null); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
@@ -73,7 +67,7 @@ namespace UnityEngine
 	// references into the copied hierarchy pointed at the copies.
 	static class Cloner
 	{
-		internal static Object Clone(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
 		{
 			if (ReferenceEquals(original, null) || original.m_Destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -89,9 +83,8 @@ namespace UnityEngine
 					(pair.Value as ISerializationCallbackReceiver)?.OnAfterDeserialize();
 				}
 			Transform t = copy.transform;
-			if (parent != null) t.SetParent(parent, worldSpace || position.HasValue);
+			if (parent != null) t.SetParent(parent, false);
 			if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
-			else if (parent != null && worldSpace) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
 			Host.Created(copy);
 			return (Object)map[original];
 		}
@@ -115,7 +108,7 @@ namespace UnityEngine
 
 		static GameObject CopyHierarchy(GameObject src, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name, src.transform is RectTransform, true);
+			var go = new GameObject(src.name, src.transform is RectTransform);
 			map[src] = go;
 			go.m_Layer = src.m_Layer;
 			go.m_Tag = src.m_Tag;
@@ -150,12 +143,12 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!engine && !SerializedFields.IsSerialized(f)) continue;
-					f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map, engine));
+					f.SetValue(dst, CopyValue(f.GetValue(src), map, engine));
 				}
 			}
 		}
 
-		static object CopyValue(object v, Type type, Dictionary<object, object> map, bool engine)
+		static object CopyValue(object v, Dictionary<object, object> map, bool engine)
 		{
 			if (v == null) return null;
 			if (v is Object o) return map.TryGetValue(o, out object m) ? m : o;
@@ -164,14 +157,14 @@ namespace UnityEngine
 			if (v is Array a)
 			{
 				Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-				for (int i = 0; i < a.Length; i++) n.SetValue(CopyValue(a.GetValue(i), null, map, engine), i);
+				for (int i = 0; i < a.Length; i++) n.SetValue(CopyValue(a.GetValue(i), map, engine), i);
 				return n;
 			}
 			Type vt = v.GetType();
 			if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				var n = (IList)Activator.CreateInstance(vt);
-				foreach (object e in (IList)v) n.Add(CopyValue(e, null, map, engine));
+				foreach (object e in (IList)v) n.Add(CopyValue(e, map, engine));
 				return n;
 			}
 			if (!engine && vt.IsClass && vt.IsSerializable && !(v is Delegate))
