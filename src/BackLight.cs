@@ -61,5 +61,10 @@ public class BackLight : MonoBehaviour, ICrashEventHandler
     {
         _crashed = true;
         _renderer.sharedMaterial = _enabledMaterial;
+        if (_mainCarMaterial != null)
+        {
+            _mainCarMaterial.NormalMaterial = _enabledMaterial;
+            _mainCarMaterial.GhostMaterial = _enabledMaterial;
+        }
     }
 }

@@ -119,7 +119,7 @@ public class SpawnObject : Action, ISpawn
 
             foreach( VelocityLimit temp in obj.GetComponentsInChildren<VelocityLimit>(true) )
             {
-                temp.VelocityClamp *= multiplier;
+                if( temp != vLimit ) temp.VelocityClamp *= multiplier;
             }
 
             WheelTorque wheelTorque = obj.GetComponent<WheelTorque>();
@@ -130,7 +130,7 @@ public class SpawnObject : Action, ISpawn
 
             foreach( WheelTorque temp in obj.GetComponentsInChildren<WheelTorque>(true) )
             {
-                temp.StartPower *= multiplier;
+                if( temp != wheelTorque ) temp.StartPower *= multiplier;
             }
         }
     }

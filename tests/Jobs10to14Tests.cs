@@ -227,14 +227,15 @@ public class Jobs10to14GameOverTests : Jobs10to14Base
 	}
 
 	[Fact]
-	public void Jobs10to14_RestartFast_ReloadsMainAndCheckRestartPressesStartOnce()
+	public void Jobs10to14_RestartFast_ReloadsMainAndCheckRestartStartsTheRunOnce()
 	{
 		int pressed = 0;
+		GameStateEvents.Instance.GameStarted += () => pressed++;
 		Host.RegisterScene("main", () =>
 		{
 			var check = Make<CheckRestart>();
 			check.StartButton = Make<Button>();
-			check.StartButton.onClick.AddListener(() => pressed++);
+			check.StartButton.onClick.AddListener(Make<StartGame>().Play);
 		});
 		var go = new GameObject("GameOverUI");
 		go.AddComponent<XmlBehaviorTree>();
@@ -245,6 +246,7 @@ public class Jobs10to14GameOverTests : Jobs10to14Base
 		Host.Send(restart, "OnStartLevelLoaded");
 		Host.Send(restart, "OnStartLevelLoaded");
 		Assert.Equal(1, pressed);
+		Assert.Equal(GameState.Playing, GameStateEvents.Instance.State);
 		Assert.Equal(0, PlayerPrefs.GetInt("Restart"));
 		NoErrors();
 	}

@@ -398,6 +398,29 @@ public class Jobs20to23Tests : GameTest
 	}
 
 	[Fact]
+	public void Jobs20to23_SpawnObject_SpeedsUpRootLimitAndTorqueOnce()
+	{
+		Pool("TruckPool", Host.Prefab("Truck", p =>
+		{
+			p.AddComponent<XmlBehaviorTree>();
+			p.AddComponent<VelocityLimit>().VelocityClamp = 10;
+			p.AddComponent<WheelTorque>().StartPower = 4;
+		}));
+		var spawner = new GameObject("Spawner");
+		spawner.SetActive(false);
+		spawner.AddComponent<XmlBehaviorTree>();
+		var spawn = spawner.AddComponent<SpawnObject>();
+		spawn.Colors = new[] { MeshContainer.CarColor.RED };
+		spawn.SpeedModify = 1.5f;
+		spawner.SetActive(true);
+		spawn.OnSpawn("TruckPool");
+		GameObject truck = GameObject.Find("TruckPool").transform.GetChild(0).gameObject;
+		Assert.Equal(15f, truck.GetComponent<VelocityLimit>().VelocityClamp, 3);
+		Assert.Equal(6f, truck.GetComponent<WheelTorque>().StartPower, 3);
+		NoErrors();
+	}
+
+	[Fact]
 	public void Jobs20to23_PoolLevelGenerator_QuietSectorsFirstThenAlternatesAndRecycles()
 	{
 		Make<Player>();

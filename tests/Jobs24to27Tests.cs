@@ -312,6 +312,22 @@ public class Jobs24to27LookTests : GameTest
 	static int Count(string name) { return Object.FindObjectsOfType<Transform>().Count(t => t.name == name + "(Clone)"); }
 
 	[Fact]
+	public void BackLight_CrashLightStaysOnUnderMainCarMaterial()
+	{
+		Host.AddResource("Powerups/PowerupManagerSettings", ScriptableObject.CreateInstance<PowerupManagerSettings>());
+		Material on = Mat("On");
+		GameObject light = Object.Instantiate(Host.Prefab("Car", root =>
+		{
+			root.AddComponent<MainCarMaterialSwitcher>();
+			Set(Child("BackLight", root, typeof(MainCarMaterial), typeof(BackLight)).GetComponent<BackLight>(), "_enabledMaterial", on);
+		})).transform.Find("BackLight").gameObject;
+		light.GetComponent<BackLight>().Crash(CrashReason.TrainFlatten);
+		Host.Step();
+		Assert.Same(on, light.GetComponent<MeshRenderer>().sharedMaterial);
+		NoErrors();
+	}
+
+	[Fact]
 	public void J27_CarLook_BrakeLightBlinkGhostSoundsAndCrashEffects()
 	{
 		var settings = ScriptableObject.CreateInstance<PowerupManagerSettings>();

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StartGame : MonoBehaviour
+{
+    public void Play()
+    {
+        GameStateEvents.Instance.FireStartGame();
+    }
+}
