@@ -91,6 +91,7 @@ public class AdvertisingManager :
     void Awake()
     {
         this.Log("Awake");
+        DontDestroyOnLoad(gameObject);
         // The reward is chosen before any video plays, so CurrentReward is valid from the start.
         DecideNextReward();
 

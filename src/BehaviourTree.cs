@@ -520,13 +520,14 @@ public class SelectNode : Node
                 else
                 {
                     Tree.CurrentNode = null;
-                    break;
+                    _executionIndex = 0;
+                    return ActionResult.Success;
                 }
             }
         }
         
         _executionIndex = 0;
-        return ActionResult.Success;
+        return ActionResult.Fail;
     }
 
     public override void Restart()
@@ -740,7 +741,7 @@ public class XmlBehaviorTree : BehaviourTree
         };
 
         var currentHeight = height;
-        for (int i = 0; i < node.Children.Count; i++)
+        for (int i = 0; node.Children != null && i < node.Children.Count; i++)
         {
             currentHeight = OrganizeNodePosition(node.Children[i], depth + 1, currentHeight);
 

@@ -85,7 +85,7 @@ public class Blackboard : MonoBehaviour, ISerializationCallbackReceiver
         foreach (var pair in _container)
         {
             IValueSerializer serializer;
-            if (_fabrics.TryGetValue(pair.Value.GetType(), out serializer))
+            if (pair.Value != null && _fabrics.TryGetValue(pair.Value.GetType(), out serializer))
             {
                 _keys.Add(pair.Key);
                 _values.Add(serializer.Serialize(pair.Value));

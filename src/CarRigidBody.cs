@@ -47,7 +47,9 @@ public class CarRigidBody : MonoBehaviour, ICrashEventHandler
             var rotaton = _logicBody.CurrentRotation;
             var prevRotaton = _logicBody.PrevRotation;
             var rotatonDelta = rotaton * Quaternion.Inverse(prevRotaton);
-            var angularVelocity = (rotatonDelta.eulerAngles + angularOffset)/ Time.fixedDeltaTime;
+            var rotatonDeltaAngles = rotatonDelta.eulerAngles;
+            var rotatonDeltaRadians = new Vector3(Mathf.DeltaAngle(0f, rotatonDeltaAngles.x), Mathf.DeltaAngle(0f, rotatonDeltaAngles.y), Mathf.DeltaAngle(0f, rotatonDeltaAngles.z)) * Mathf.Deg2Rad;
+            var angularVelocity = (rotatonDeltaRadians + angularOffset)/ Time.fixedDeltaTime;
 
             _rigidbody.angularVelocity = angularVelocity;
         }

@@ -46,6 +46,9 @@ public class CrossroadTrigger : MonoBehaviour
 
     void OnDestroy()
     {
+        if (_powerup == null)
+            return;
+
         _powerup.Started -= ActivateEffect;
         _powerup.Ended -= DeactivateEffect;
     }

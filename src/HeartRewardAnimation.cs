@@ -27,7 +27,7 @@ public class HeartRewardAnimation : MonoBehaviour
 
     private IEnumerator RewardAnimation(float delay = 0)
     {
-        yield return new WaitForSeconds(delay);       
+        yield return new WaitForSecondsRealtime(delay);       
         yield return null;   
        
 

@@ -212,9 +212,9 @@ public class PowerupManager
 
 	private void DeactivatePowerup (Powerup powerup)
 	{
-		_powerupActivationTime.Remove(powerup);
-
-		DeactivateEffects(powerup);
+		// An inactive powerup holds no effects, so only an active one releases them.
+		if (_powerupActivationTime.Remove(powerup))
+			DeactivateEffects(powerup);
 
 		PowerupDeactivated(powerup);
 	}

@@ -5,7 +5,8 @@ public class ShowBestResult : Action
 
 	public override ActionResult Process()
 	{
-		GameObject distanceText = GameObject.FindGameObjectWithTag("Record");
+		// The record text starts inactive, and a tag search finds active objects only.
+		GameObject distanceText = System.Array.Find(Resources.FindObjectsOfTypeAll<GameObject>(), o => o.CompareTag("Record"));
 		if (null == distanceText)
 		{
 			return ActionResult.Fail;

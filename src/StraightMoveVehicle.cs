@@ -24,7 +24,7 @@ public class StraightMoveVehicle : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        transform.Translate(transform.forward * _speed * Time.deltaTime);
+        transform.Translate(transform.forward * _speed * Time.deltaTime, Space.World);
 	}
     //------------------------------------------------------------
 }

@@ -147,6 +147,11 @@ public class Jobs10to14GameOverTests : Jobs10to14Base
 		Assert.False(coins.gameObject.activeSelf);
 		Host.Run(2f);
 		Assert.Equal(1, HealthManager.Instance.Health);
+		Time.timeScale = 0;
+		heart.ShowAnimation(1f);
+		Host.Run(3f);
+		Assert.Equal(2, HealthManager.Instance.Health);
+		Time.timeScale = 1;
 		menu.ShowAds();
 		Assert.True(coins.gameObject.activeSelf);
 		Assert.Equal("+150", coins.CoinsText.text);

@@ -88,6 +88,10 @@ public class Jobs20to23Tests : GameTest
 		Host.Step();
 		Assert.Equal(2, bb.GetValue("Lane"));
 		Assert.Equal(2, B.Calls);
+		XmlBehaviorTree laid = Bot("J2023Laid", false, "<Node xsi:type=\"SequenceNode\"><Rect width=\"100\" height=\"40\" /></Node>")[0];
+		laid.Root.Children.Add(new LeafNode { xmlRect = new Node.XmlRect() });
+		laid.Organize();
+		Assert.Equal(170f, laid.Root.Children[0].rect.x);
 		NoErrors();
 	}
 
@@ -114,6 +118,8 @@ public class Jobs20to23Tests : GameTest
 		B.Result = ActionResult.Success;
 		Assert.Equal(ActionResult.Success, t.Execute());
 		Assert.Equal(new[] { 1, 2, 0 }, new[] { A.Calls, B.Calls, C.Calls });
+		A.Result = B.Result = C.Result = ActionResult.Fail;
+		Assert.Equal(ActionResult.Fail, t.Execute());
 	}
 
 	[Fact]
@@ -173,6 +179,7 @@ public class Jobs20to23Tests : GameTest
 		var values = new Dictionary<string, object> { { "i", 3 }, { "f", 2.5f }, { "b", true }, { "s", "road" }, { "k", KeyCode.Space }, { "v", new Vector3(1.5f, -2, 0.25f) } };
 		foreach (var pair in values) bb.SetValue(pair.Key, pair.Value);
 		bb.SetValue("q", new Queue<int>());
+		bb.SetValue<string>("n", null);
 		bb.OnBeforeSerialize();
 		var copy = Make<Blackboard>();
 		copy._keys.AddRange(bb._keys);
@@ -480,8 +487,14 @@ public class Jobs20to23Tests : GameTest
 		var planes = Make<PlaneSpawner>();
 		Transform at = new GameObject("At").transform;
 		at.position = new Vector3(3, 30, 100);
+		at.rotation = Quaternion.Euler(0, 90, 0);
 		planes.SpawnPositions = new[] { at };
-		planes.PlanePrefab = Host.Prefab("Plane", null);
+		planes.PlanePrefab = Host.Prefab("Plane", p => p.AddComponent<StraightMoveVehicle>());
+		var car = new GameObject("MainCar");
+		car.SetActive(false);
+		Set(car.AddComponent<MainCar>(), "_rigidbody", car.transform);
+		Set(car.GetComponent<MainCar>(), "_logicbody", car.transform);
+		car.SetActive(true);
 		planes.Min = planes.Max = 1;
 
 		var wire = new GameObject("Wire");
@@ -494,7 +507,9 @@ public class Jobs20to23Tests : GameTest
 		Host.Step();
 		Assert.Equal(4, wire.GetComponentsInChildren<ElectricityParticle>().Length);
 		Host.Run(3);
-		Assert.Equal(at.position, GameObject.Find("Plane(Clone)").transform.position);
+		Vector3 flown = GameObject.Find("Plane(Clone)").transform.position - at.position;
+		Assert.InRange(flown.x, 29f, 30f);
+		Assert.Equal(0f, flown.z, 3);
 		ElectricityParticle[] alive = wire.GetComponentsInChildren<ElectricityParticle>();
 		Assert.InRange(alive.Length, 3, 5);
 		Assert.All(alive, e => Assert.InRange(e.transform.localPosition.x, 0, 10));

@@ -218,6 +218,10 @@ public class Jobs2to5RunTests : Jobs2to5Test
 		Assert.Equal("New Record " + distance.ToString("F1"), top.text);
 		record.Process();
 		Assert.Equal(string.Format("Record: {0:####0.0}", distance), record.UiText.text);
+		var shown = new GameObject("RecordText") { tag = "Record" };
+		shown.SetActive(false);
+		Assert.Equal(ActionResult.Success, Built<ShowBestResult>().Process());
+		Assert.True(shown.activeSelf);
 		NoErrors();
 	}
 

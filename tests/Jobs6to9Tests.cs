@@ -252,7 +252,11 @@ public class Jobs6to9TrafficTests : Jobs6to9Test
 		SpawnMainCar();
 		var car = (GameObject)Object.Instantiate(TrafficPrefab(), new Vector3(6, 0, 20), Quaternion.Euler(0, 270, 0));
 		BoxCollider side = Crossroad(false), main = Crossroad(true);
+		GameObject unused = Off("Crossroad");
+		Set(unused.AddComponent<CrossroadTrigger>(), "_alwaysDeactivated", true);
+		unused.SetActive(true);
 		Host.Run(0.05f);
+		Assert.True(unused == null);
 		Assert.False(side.enabled);
 		Assert.True(main.enabled);
 		Game.FireStartGame();
@@ -471,6 +475,11 @@ public class Jobs6to9PowerupTests : Jobs6to9Test
 		Powerups.ActivatePowerup(x5);
 		Assert.False(Active<PECoinsX2>());
 		Assert.True(Active<PECoinsX5>());
+		Powerup ghost = Power(-1, typeof(PEVisualGhost)), idle = Power(-1, typeof(PEVisualGhost));
+		x3.ConflictWith.Add(idle);
+		Powerups.ActivatePowerup(ghost);
+		Powerups.ActivatePowerup(x3);
+		Assert.True(Active<PEVisualGhost>());
 	}
 
 	[Fact]
@@ -608,11 +617,14 @@ public class Jobs6to9CrashTests : Jobs6to9Test
 		Game.Crashed += () => crashes++;
 		Game.FireStartGame();
 		Host.Run(0.1f);
+		main.LogicBody.rotation = Quaternion.Euler(0, -1, 0);
+		Host.Step(Time.fixedDeltaTime);
 		main.GetComponent<Car>().Crash(CrashReason.CarAccident);
 		main.GetComponent<Car>().Crash(CrashReason.CarAccident);
 		var logic = main.RigidBody.GetComponent<CarLogicBody>();
 		Assert.Equal((logic.CurrentPosition - logic.PrevPosition).z / Time.fixedDeltaTime, main.RigidBody.GetComponent<Rigidbody>().velocity.z, 3);
 		Assert.True(main.RigidBody.GetComponent<Rigidbody>().velocity.z > 5);
+		Assert.Equal(-Mathf.Deg2Rad / Time.fixedDeltaTime, main.RigidBody.GetComponent<Rigidbody>().angularVelocity.y, 2);
 		Assert.Equal((int)SRLayers.DynamicCar, main.RigidBody.gameObject.layer);
 		Assert.Equal(1, crashes);
 		Assert.Equal(1, Game.GameOverCount);

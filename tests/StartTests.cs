@@ -30,6 +30,7 @@ public class StartTests : GameTest
 		Assert.True(title.color.a < 1f);
 		Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "main", 10f));
 		Assert.Equal(GameState.MainMenu, GameStateEvents.Instance.State);
+		Assert.True(AdvertisingManager.Instance != null);
 		NoErrors();
 	}
 }

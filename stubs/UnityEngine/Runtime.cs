@@ -139,6 +139,8 @@ namespace UnityEngine
 	{
 		public static Object Load(string path) { return Host.Resources.TryGetValue(path, out Object o) ? o : null; }
 		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
+		// Scene objects of the type, inactive ones too (the host keeps no loaded assets to add).
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Host.SceneObjects().SelectMany(g => g.m_Components.Prepend<Object>(g)).OfType<T>().ToArray(); }
 	}
 
 	public enum LogType { Error, Assert, Warning, Log, Exception }
