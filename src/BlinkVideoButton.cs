@@ -16,10 +16,10 @@ public class BlinkVideoButton : MonoBehaviour
     public Image VideoIcon;
     public Image CoinIcon;
 
-    private void Awake()
+    private void OnEnable()
     {
-        // Started only here. Deactivating the object stops the coroutine, and Awake does not run
-        // again.
+        // Deactivating the object stops the coroutine, so it starts again each time the object
+        // is enabled.
         StartCoroutine(Blink());
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using TypeSafe;
 using UnityEngine;
 
@@ -50,7 +51,7 @@ public class CarCollisionEffects : MonoBehaviour, ICrashEventHandler
     private void DetachParts(float relativeSpeed)
     {
         //Sort parts in random order
-        _partsThatCanBeDetached.Sort((x, y) => UnityEngine.Random.Range(-1, 2));
+        _partsThatCanBeDetached = _partsThatCanBeDetached.OrderBy(x => UnityEngine.Random.value).ToList();
 
         var detachCount = 0;
         //From array of velocity find index of hit velocity 
@@ -100,7 +101,7 @@ public class CarCollisionEffects : MonoBehaviour, ICrashEventHandler
     {
         if (UnityEngine.Random.Range(0f, 1f) < _showSmokeChance)
         {
-            _smoke = Instantiate(_smokePrefab, (_smokePosition ?? transform).position, Quaternion.identity) as GameObject;
+            _smoke = Instantiate(_smokePrefab, (_smokePosition != null ? _smokePosition : transform).position, Quaternion.identity) as GameObject;
             _smoke.transform.parent = _smokePosition;
         }
     }

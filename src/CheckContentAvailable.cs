@@ -12,6 +12,7 @@ public class CheckContentAvailable : MonoBehaviour
 
     private void OnEnable()
     {
+        AdvertisingManager.Instance.AdClosed -= AdClosed;
         AdvertisingManager.Instance.AdClosed += AdClosed;
         _object.SetActive(false);
         var diff = GameStateEvents.Instance.GameOverCount - _previousAdvertisingGameOverNumber;
@@ -39,6 +40,11 @@ public class CheckContentAvailable : MonoBehaviour
             if (AdvertisingManager.Instance.IsInterstitialReady)
                 AdvertisingManager.Instance.ShowInterstitial();
         }
+    }
+
+    private void OnDestroy()
+    {
+        AdvertisingManager.Instance.AdClosed -= AdClosed;
     }
 
     private void AdClosed()

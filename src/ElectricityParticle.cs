@@ -31,6 +31,7 @@ public class ElectricityParticle : MonoBehaviour
         if (Path == null)
         {
             Destroy(gameObject);
+            return;
         }
         CurrentPercent += Time.deltaTime / TimeForPath;
         if (CurrentPercent >= 1f)

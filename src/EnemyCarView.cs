@@ -25,7 +25,7 @@ public class EnemyCarView : MonoBehaviour
         if(_carStop.IsDecelerating)
             _stopRotation = Mathf.Min(_maxNodRotation, _stopRotation + (_maxNodRotation / _nodTime) * Time.deltaTime);
 
-        if (_carStop.IsAccelerating)
+        else if (_carStop.IsAccelerating)
             _stopRotation = Mathf.Max(-_maxNodRotation, _stopRotation - (_maxNodRotation / _nodTime) * Time.deltaTime);
         else if (_stopRotation > 0f)
             _stopRotation = Mathf.Max(0f, _stopRotation - (_maxNodRotation / _nodTime) / 2 * Time.deltaTime);

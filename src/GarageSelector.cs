@@ -109,14 +109,14 @@ public class GarageSelector : MonoBehaviour
         while (Mathf.Abs(CurrentCarPosition() - CurrentCameraPosition()) > 0.1)
         {
             Camera.transform.position = Vector3.MoveTowards(Camera.transform.position,
-                GarageGenerator.StartPoint.position + Vector3.left*CurrentCarPosition() + CameraOffset, 5f*Time.deltaTime);
+                GarageGenerator.StartPoint.position + Vector3.left*CurrentCarNum*GarageGenerator.SegmentWidth + CameraOffset, 5f*Time.deltaTime);
             yield return null;
         }
     }
 
     private float CurrentCarPosition()
     {
-        float position = CurrentCarNum*GarageGenerator.SegmentWidth + GarageGenerator.StartPoint.position.x;
+        float position = GarageGenerator.StartPoint.position.x - CurrentCarNum*GarageGenerator.SegmentWidth;
 
         return position;
     }

@@ -14,7 +14,7 @@ public class Move : Action
         }
 
         float speed = blackboard.GetValue<float>(SpeedValueName);
-        if (vector == Vector3.zero)
+        if (speed == 0)
         {
             return ActionResult.Fail;
         }

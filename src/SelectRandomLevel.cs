@@ -91,7 +91,7 @@ public class SelectRandomLevel : Action
             }
         }
 
-        while (null == selected || selected.Name == previous)
+        while (null == selected || selected.Name + add == previous)
         {
             if (_straight == true)
             {

@@ -70,14 +70,14 @@ public class Speedometer : MonoBehaviour
             image.color = Color.Lerp(
                 Color.white,
                 _darkenColor,
-                (_currentAngle - _minAngle) / Mathf.Abs(_maxAngle - _minAngle));
+                (-_currentAngle - _minAngle) / Mathf.Abs(_maxAngle - _minAngle));
         }
         foreach (var image in _rightParts)
         {
             image.color = Color.Lerp(
                 _darkenColor,
                 Color.white,
-                (_currentAngle - _minAngle) / Mathf.Abs(_maxAngle - _minAngle));
+                (-_currentAngle - _minAngle) / Mathf.Abs(_maxAngle - _minAngle));
         }
     }
     //---------------------------------------------------------------

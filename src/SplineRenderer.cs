@@ -93,6 +93,12 @@ public class SplineRenderer : MonoBehaviour
         SubscribePathChanges();
     }
 
+    private void OnDestroy()
+    {
+        if (Path != null)
+            Path.SplineChanged -= PathOnSplineChanged;
+    }
+
     private void PathOnSplineChanged()
     {
         GenerateMesh();

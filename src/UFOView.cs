@@ -40,5 +40,6 @@ public class UFOView : MonoBehaviour, ICrashEventHandler {
         _rotationTween.Kill();
         _levitateTween.Kill();
         _engineLightSizeTween.Kill();
+        _engineColorTween.Kill();
     }
 }

@@ -35,8 +35,8 @@ public class ZomIn : Action {
 
         // The shift grows linearly from 0 to ZoomShift, e.g. half of ZoomShift at half of
         // Duration.
-        _cameraOrthographic.ZoomShift = Mathf.Lerp(_startZoom, _endZoom, _timer / Duration);
         _timer += Time.deltaTime;
+        _cameraOrthographic.ZoomShift = Mathf.Lerp(_startZoom, _endZoom, _timer / Duration);
 
         if (_player != null) {
             var targetDir = (_player.position - transform.position).normalized;

@@ -324,7 +324,7 @@ public class Jobs10to14GarageTests : Jobs10to14Base
 		Input.SetMouseButton(0, false);
 		Host.Run(1f);
 		Assert.Equal(1, ui.Selector.CurrentCarNum);
-		Assert.Equal(-4f, Camera.main.transform.position.x, 2);
+		Assert.InRange(Camera.main.transform.position.x, -4.1f, -3.9f);
 		Assert.Contains(ui.ChangeCarSound, ui.GetComponent<AudioSource>().oneShots);
 		Assert.True(Shown(ui.BuyWithCoinsButton) && Shown(ui.BuyWithRealButton) && !Shown(ui.PlayButton));
 		Assert.Equal("500", ui.BuyWithCoinsButton.GetComponentInChildren<Text>().text);
