@@ -101,7 +101,7 @@ public class CarCollisionEffects : MonoBehaviour, ICrashEventHandler
     {
         if (UnityEngine.Random.Range(0f, 1f) < _showSmokeChance)
         {
-            _smoke = Instantiate(_smokePrefab, (_smokePosition != null ? _smokePosition : transform).position, Quaternion.identity) as GameObject;
+            _smoke = Instantiate(_smokePrefab, (_smokePosition != null ? _smokePosition : transform).position, Quaternion.identity);
             _smoke.transform.parent = _smokePosition;
         }
     }
@@ -130,7 +130,7 @@ public class CarCollisionEffects : MonoBehaviour, ICrashEventHandler
     {
         foreach (ContactPoint contact in collision.contacts)
         {
-            var obj = Instantiate(_collisionEffectPrefab, contact.point, Quaternion.LookRotation(contact.normal)) as GameObject;
+            var obj = Instantiate(_collisionEffectPrefab, contact.point, Quaternion.LookRotation(contact.normal));
             obj.transform.localScale = Vector3.Lerp(new Vector3(0.2f, 0.2f, 0.2f), new Vector3(2f, 2f, 2f), collision.relativeVelocity.magnitude / 15f);
         }
     }

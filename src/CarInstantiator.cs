@@ -11,7 +11,7 @@ public class CarInstantiator : MonoBehaviour {
             {
                 index = 0;
             }
-            var car = Instantiate(Prefs[index], transform.position, transform.rotation) as GameObject;
+            var car = Instantiate(Prefs[index], transform.position, transform.rotation);
             transform.parent = car.transform;
     }
 }

@@ -101,7 +101,7 @@ public class CarSpawner : MonoBehaviour
 				}
 			} while (cantSpawn);
 
-			GameObject car = Instantiate(randomPrefab, transform.position, transform.rotation) as GameObject;
+			GameObject car = Instantiate(randomPrefab, transform.position, transform.rotation);
 			car.SendSpawnParameters(_spawnParameters);
 		}
 

@@ -21,12 +21,12 @@ public class CheckGarageCar : MonoBehaviour
 
         if (opened)
         {
-            var p = Instantiate(Car, transform.position, transform.rotation) as GameObject;
+            var p = Instantiate(Car, transform.position, transform.rotation);
             p.transform.parent = transform;
         }
         else
         {
-            var cc = Instantiate(ClosedCar, transform.position, transform.rotation) as GameObject;
+            var cc = Instantiate(ClosedCar, transform.position, transform.rotation);
             cc.transform.parent = transform;
             var c = cc.GetComponent<ClosedCar>();
             c.Coins = Coins;

@@ -9,7 +9,7 @@ public class ConstructLineScene : Action {
 	public override ActionResult Process() {
 		var position = StartPoint.position;
 		for (int i = 0; i < NumChanks; i++) {
-			var go = Instantiate(ChankPrefab, position, Quaternion.identity) as GameObject;
+			var go = Instantiate(ChankPrefab, position, Quaternion.identity);
 			go.SendMessage("Init", i);
 			go.transform.parent = transform;
 			

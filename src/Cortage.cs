@@ -18,8 +18,7 @@ public class Cortage : MonoBehaviour, ISpawnParametersReciever {
 
     private void Start() {
         for (int i = 0; i < _cars.Length; i++) {
-            // ReSharper disable once RedundantCast
-            var car = Instantiate(_cars[i].Prefab, _cars[i].Location.position, _cars[i].Location.rotation) as GameObject;
+            var car = Instantiate(_cars[i].Prefab, _cars[i].Location.position, _cars[i].Location.rotation);
             // Every car after the first also gets the marker that switches its sensor to the
             // cortage collider.
             if (i > 0) {

@@ -110,7 +110,7 @@ public class CurvedPath : MonoBehaviour
         Gizmos.color = Color.white;
         for (int i = 1; i <= segmentToDraw; i++)
         {
-            Vector3 nextPoint = _spline.GetPoint((float)i / (float)segmentToDraw);
+            Vector3 nextPoint = _spline.GetPoint((float)i / segmentToDraw);
 
             Gizmos.DrawLine(previousPoint + transform.position, nextPoint + transform.position);
 			

@@ -14,7 +14,7 @@ public class GarageCarInit : MonoBehaviour
 		if(CarPrefabs.Count <= pos)
 			return;
 
-		GameObject car = Instantiate(CarPrefabs[pos], CarPos.position, CarPos.rotation) as GameObject;
+		GameObject car = Instantiate(CarPrefabs[pos], CarPos.position, CarPos.rotation);
 		car.transform.parent = this.gameObject.transform;
 	}
 }

@@ -18,7 +18,7 @@ public class GarageGenerator : MonoBehaviour
             var position = StartPoint.position + Vector3.left*SegmentWidth*i;
             var segment = GenerateSegment(position);
             var parkingPlace = segment.transform.GetChild(0);
-            var car = Instantiate(CarsList.Cars[i].Car, parkingPlace.position, parkingPlace.rotation) as GameObject;
+            var car = Instantiate(CarsList.Cars[i].Car, parkingPlace.position, parkingPlace.rotation);
             car.transform.parent = segment.transform;
             var sr = segment.transform.FindChild("Lock").GetComponentInChildren<SpriteRenderer>();
             sr.gameObject.SetActive(!CarsList.Cars[i].IsOpened());
@@ -51,7 +51,7 @@ public class GarageGenerator : MonoBehaviour
 
     private GameObject GenerateSegment(Vector3 position)
     {
-        var go = Instantiate(SegmentPrefab, position, Quaternion.identity) as GameObject;
+        var go = Instantiate(SegmentPrefab, position, Quaternion.identity);
         go.transform.parent = transform;
         return go;
     }

@@ -26,7 +26,7 @@ public class HealthBar : MonoBehaviour {
     {
         while (_healthIcons.Count < HealthManager.Instance.Health)
         {
-            var icon = Instantiate(_healthIconPrefab, transform) as GameObject;
+            var icon = Instantiate(_healthIconPrefab, transform);
             icon.SetActive(true);
             _healthIcons.Add(icon);
         }

@@ -27,7 +27,7 @@ public class ObjectPool : MonoBehaviour
 
     GameObject Create()
     {
-        var obj = GameObject.Instantiate(Prefab) as GameObject;
+        var obj = GameObject.Instantiate(Prefab);
         obj.transform.parent = transform;
 
         var inits = obj.GetComponents<PoolObjectInitializer>();

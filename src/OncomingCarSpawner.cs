@@ -40,7 +40,7 @@ public class OncomingCarSpawner : MonoBehaviour
 
 		if (Random.Range(0f, 1f) <= probOfCar)
 		{
-			var car = Instantiate(Cars.GetRandomCar(), placement.position, placement.rotation) as GameObject;
+			var car = Instantiate(Cars.GetRandomCar(), placement.position, placement.rotation);
 
 			// Both parameters are sent only when the multiplier differs from 1. Otherwise the car
 			// gets neither, including ModifyElevationRoad.

@@ -52,7 +52,7 @@ public class OptSkidmark : MonoBehaviour, ICrashEventHandler
 
     private void CreateSkid()
     {
-        _skid = Instantiate(SkidPrefab, transform.position, Quaternion.identity) as TrailRenderer;
+        _skid = Instantiate(SkidPrefab, transform.position, Quaternion.identity);
         _skid.transform.parent = transform;
     }
 

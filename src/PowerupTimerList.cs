@@ -16,7 +16,7 @@ public class PowerupTimerList : MonoBehaviour {
         if (powerup.TimerIcon == null) {
             return;
         }
-        var timerIcon = Instantiate(IconPrefab, transform) as PowerupTimerIcon;
+        var timerIcon = Instantiate(IconPrefab, transform);
         // Forces unit scale whatever the prefab's scale is.
         timerIcon.transform.localScale = Vector3.one;
 

@@ -25,12 +25,12 @@ public class ShowPunchInContacts : MonoBehaviour
         // We will have some collider contacts we need to iterate through.
         foreach (ContactPoint contact in contacts)
         {
-            GameObject punch = Instantiate(PunchPref, contact.point, Quaternion.LookRotation(contact.normal)) as GameObject;
+            GameObject punch = Instantiate(PunchPref, contact.point, Quaternion.LookRotation(contact.normal));
             punch.transform.localScale = Vector3.Lerp(new Vector3(0.2f, 0.2f, 0.2f), new Vector3(2f, 2f, 2f), collisionVelocity.magnitude / 15f);
 
             if (ExplosionPref != null)
             {
-                GameObject explosion = Instantiate(ExplosionPref, contact.point, Quaternion.LookRotation(contact.normal)) as GameObject;
+                GameObject explosion = Instantiate(ExplosionPref, contact.point, Quaternion.LookRotation(contact.normal));
                 explosion.transform.localScale = Vector3.Lerp(new Vector3(0.2f, 0.2f, 0.2f), new Vector3(2f, 2f, 2f), collisionVelocity.magnitude / 15f);
             }
         }

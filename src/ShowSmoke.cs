@@ -22,7 +22,7 @@ public class ShowSmoke : Action
         {
           
             Transform parent = SmokeSource != null ? SmokeSource : transform;
-            GameObject smoke = Instantiate(SmokePref, parent.position, parent.rotation) as GameObject;
+            GameObject smoke = Instantiate(SmokePref, parent.position, parent.rotation);
             smoke.transform.parent = parent;
         }
 
