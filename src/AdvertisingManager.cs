@@ -59,7 +59,7 @@ public class AdvertisingManager :
                 this.Log("IsWatchVideoReady in Editor always true");
                 return true;
             }
-            var result = AppodealAds.Unity.Api.Appodeal.isLoaded(Appodeal.REWARDED_VIDEO);
+            var result = Appodeal.isLoaded(Appodeal.REWARDED_VIDEO);
             this.Log("IsWatchVideoReady = " + result);
             return result;
         }
@@ -72,7 +72,7 @@ public class AdvertisingManager :
                 this.Log("IsInterstitialReady in Editor always true");
                 return true;
             }
-            var result = AppodealAds.Unity.Api.Appodeal.isLoaded(Appodeal.INTERSTITIAL);
+            var result = Appodeal.isLoaded(Appodeal.INTERSTITIAL);
             this.Log("IsInterstitialReady = " + result);            
             return result;
         }
@@ -100,11 +100,11 @@ public class AdvertisingManager :
 
         // Listeners are registered before initialize so callbacks from initialization reach this
         // object.
-        AppodealAds.Unity.Api.Appodeal.setRewardedVideoCallbacks(this);
-        AppodealAds.Unity.Api.Appodeal.setInterstitialCallbacks(this);
+        Appodeal.setRewardedVideoCallbacks(this);
+        Appodeal.setInterstitialCallbacks(this);
 
         // Only the ad types combined in this bitmask are initialized.
-        AppodealAds.Unity.Api.Appodeal.initialize(appKey,
+        Appodeal.initialize(appKey,
             Appodeal.INTERSTITIAL |
             Appodeal.REWARDED_VIDEO);
 

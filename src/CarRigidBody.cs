@@ -68,7 +68,7 @@ public class CarRigidBody : MonoBehaviour, ICrashEventHandler
 
         transform.localEulerAngles = new Vector3(0f, transform.localEulerAngles.y, 0f);
         transform.localScale = new Vector3(transform.localScale.x, 0.3f, transform.localScale.z);
-        DG.Tweening.TweenSettingsExtensions.SetDelay(transform.DOScale(new Vector3(1.1f, 0.1f, 1.1f), 1f), 0.6f);
+        transform.DOScale(new Vector3(1.1f, 0.1f, 1.1f), 1f).SetDelay(0.6f);
         transform.position = new Vector3(transform.position.x, 0.05f, transform.position.z);
     }
 

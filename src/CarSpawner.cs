@@ -68,8 +68,6 @@ public class CarSpawner : MonoBehaviour
 		// Waits for a physics step so the raycast sees colliders of recently spawned cars.
 		yield return new WaitForFixedUpdate();
 
-		var sensorCenter = transform.position + transform.forward * 3 + Vector3.up * 1.1f;
-
 		// Any Car or Cortage collider within 8 units ahead cancels this spawn. The next spawn is
 		// still scheduled.
 		bool collidersNearSpawner = Physics.Raycast(

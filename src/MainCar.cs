@@ -76,7 +76,7 @@ public class MainCar : MonoBehaviour, ICrashEventHandler
 
     private IEnumerator CrashRevive()
     {
-        var crashDistance = _logicbody.transform.position.z;
+        var crashDistance = _logicbody.position.z;
         yield return new WaitForSeconds(5);
         Destroy(gameObject);
         Instance = null;
@@ -84,8 +84,8 @@ public class MainCar : MonoBehaviour, ICrashEventHandler
         var carNum = PlayerPrefs.GetInt("SelectedCar");
         Resource<GameObject> car = carResources.Find(prefabResource => prefabResource.Name.StartsWith(carNum + " "));
         var newMainCar = Instantiate(car.Load()).GetComponent<MainCar>();
-        newMainCar.LogicBody.transform.SetZPosition(crashDistance);
-        newMainCar.RigidBody.transform.position = newMainCar.LogicBody.transform.position;
+        newMainCar.LogicBody.SetZPosition(crashDistance);
+        newMainCar.RigidBody.position = newMainCar.LogicBody.position;
         newMainCar.PlayReviveSound();
         PowerupManager.Instance.ActivatePowerup(SRResources.Powerups.ReviveGhostPowerup);
         _crashed = false;

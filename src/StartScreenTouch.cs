@@ -4,7 +4,6 @@ public class StartScreenTouch : Action
 {
     public override ActionResult Process()
     {
-        var result = GetComponent<CarInput>().IsStopCar ? ActionResult.Success : ActionResult.Fail;
-        return result;
+        return GetComponent<CarInput>().IsStopCar ? ActionResult.Success : ActionResult.Fail;
     }
 }

@@ -4,7 +4,6 @@ public class StopScreenTouch : Action
 {
     public override ActionResult Process()
     {
-        var result = GetComponent<CarInput>().IsStartCar ? ActionResult.Success : ActionResult.Fail;
-        return result;
+        return GetComponent<CarInput>().IsStartCar ? ActionResult.Success : ActionResult.Fail;
     }
 }

@@ -19,7 +19,7 @@ public class SyncWithSteerAngle : MonoBehaviour
 		Quaternion rotation = Quaternion.AngleAxis( angle + ( targetCollider.steerAngle * 2 ) , axe );
         if ( float.IsNaN( rotation.x ) == false )
         {
-		    this.gameObject.transform.rotation = rotation;
+		    transform.rotation = rotation;
         }
 	}
 }
