@@ -64,8 +64,8 @@ public class PowerupGenerator : MonoBehaviour
     private bool PositionBanned(PowerupItem powerupPrefab, Vector3 spawnPostion)
     {
         BoxCollider selfCollider = powerupPrefab.GetComponent<BoxCollider>();
-        var other = Physics.OverlapSphere(selfCollider.center + spawnPostion, selfCollider.size.z / 2, 262144, QueryTriggerInteraction.Collide);
-        return other.Length > 0;
+        var hitColliders = Physics.OverlapSphere(selfCollider.center + spawnPostion, selfCollider.size.z / 2, 1 << (int)SRLayers.Powerup, QueryTriggerInteraction.Collide);
+        return hitColliders.Length > 0;
     }
 
     [SerializeField] MinMaxFloat _distanceBetweenPowerups;
