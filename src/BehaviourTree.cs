@@ -377,9 +377,9 @@ public abstract class Node
 
     public Node Copy()
     {
-        var obj = (Node)Activator.CreateInstance(this.GetType());
-        this.CopyImpl(this, obj);
-        return obj;
+        var copy = (Node)Activator.CreateInstance(this.GetType());
+        this.CopyImpl(this, copy);
+        return copy;
     }
 
     protected virtual void CopyImpl(Node copyable, Node copy)
@@ -445,18 +445,18 @@ public class RepeatNode : Node
         if (Children == null || Children.Count == 0)
             return ActionResult.Success;
 
-        var action = Children[0].ProcessNode();
+        var result = Children[0].ProcessNode();
 
         if (_repeatCount <= 0) return ActionResult.Running;
 
-        if (action == ActionResult.Running)
+        if (result == ActionResult.Running)
             return ActionResult.Running;
 
         _count--;
         if (_count > 0) return ActionResult.Running;
 
         _count = _repeatCount;
-        return action;
+        return result;
     }
 
     public override void Restart()
@@ -486,8 +486,8 @@ public class RepeatUntilFailNode : Node
         if (Children == null || Children.Count == 0)
             return ActionResult.Success;
 
-        var action = Children[0].ProcessNode();
-        if (action == ActionResult.Fail)
+        var result = Children[0].ProcessNode();
+        if (result == ActionResult.Fail)
         {
             return ActionResult.Success;
         } 
@@ -508,8 +508,8 @@ public class SelectNode : Node
         {
             for (int i = _executionIndex; i < Children.Count; i++)
             {
-                var action = Children[i];
-                var result = action.ProcessNode();
+                var child = Children[i];
+                var result = child.ProcessNode();
                 if (result == ActionResult.Fail) continue;
                 else if (result == ActionResult.Running)
                 {
@@ -549,8 +549,8 @@ public class SequenceNode : Node
         {
             for(int i=_executionIndex; i<Children.Count; i++)
             {
-                var action = Children[i];
-                var result = action.ProcessNode();
+                var child = Children[i];
+                var result = child.ProcessNode();
                 if(result != ActionResult.Success)
                 {
                     if(result == ActionResult.Running)
@@ -667,10 +667,10 @@ public class XmlBehaviorTree : BehaviourTree
 
         if (Application.isPlaying)
         {
-            Node _node = null;
-            if (_loaded.TryGetValue(XmlTree.name, out _node))
+            Node cachedNode = null;
+            if (_loaded.TryGetValue(XmlTree.name, out cachedNode))
             {
-                Node loadedNode = _node.Copy();
+                Node loadedNode = cachedNode.Copy();
                 initNode(loadedNode);
                 return loadedNode;
             }

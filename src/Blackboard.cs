@@ -106,8 +106,8 @@ public class Blackboard : MonoBehaviour, ISerializationCallbackReceiver
             {
                 if (_types[i].Contains("."))
                 {
-                    var thisAssembly = _types[i].Substring(0, _types[i].IndexOf('.'));
-                    var assembly = System.Reflection.Assembly.Load(thisAssembly);
+                    var assemblyName = _types[i].Substring(0, _types[i].IndexOf('.'));
+                    var assembly = System.Reflection.Assembly.Load(assemblyName);
                     if (assembly == null)
                     {
                         return;
@@ -122,10 +122,10 @@ public class Blackboard : MonoBehaviour, ISerializationCallbackReceiver
 
                     foreach (var assemblyName in referenceAssemblies)
                     {
-                        var reAssembly = System.Reflection.Assembly.Load(assemblyName);
-                        if (reAssembly != null)
+                        var referencedAssembly = System.Reflection.Assembly.Load(assemblyName);
+                        if (referencedAssembly != null)
                         {
-                            type = reAssembly.GetType(_types[i]);
+                            type = referencedAssembly.GetType(_types[i]);
                             if (type != null)
                                 break;
                         }

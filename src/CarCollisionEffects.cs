@@ -59,8 +59,8 @@ public class CarCollisionEffects : MonoBehaviour, ICrashEventHandler
         {
             detachCount = i + 1;
 
-            var detach = _partsThatCanBeDetached[i];
-            StartCoroutine("Detach", detach);
+            var part = _partsThatCanBeDetached[i];
+            StartCoroutine("Detach", part);
         }
     }
 
@@ -87,13 +87,13 @@ public class CarCollisionEffects : MonoBehaviour, ICrashEventHandler
         body.velocity = GetComponent<Rigidbody>().velocity;
         
         //Add collider
-        var mesh = new GameObject().AddComponent<MeshCollider>();
+        var meshCollider = new GameObject().AddComponent<MeshCollider>();
         var meshFilter = partToDetach.GetComponentInChildren<MeshFilter>();
-        mesh.transform.parent = partToDetach.transform;
-        mesh.sharedMesh = meshFilter.sharedMesh;
-        mesh.transform.localPosition = meshFilter.transform.localPosition;
-        mesh.transform.localRotation = meshFilter.transform.localRotation;
-        mesh.convex = true;
+        meshCollider.transform.parent = partToDetach.transform;
+        meshCollider.sharedMesh = meshFilter.sharedMesh;
+        meshCollider.transform.localPosition = meshFilter.transform.localPosition;
+        meshCollider.transform.localRotation = meshFilter.transform.localRotation;
+        meshCollider.convex = true;
     }
 
     //Show steam if required
@@ -130,8 +130,8 @@ public class CarCollisionEffects : MonoBehaviour, ICrashEventHandler
     {
         foreach (ContactPoint contact in collision.contacts)
         {
-            var obj = Instantiate(_collisionEffectPrefab, contact.point, Quaternion.LookRotation(contact.normal));
-            obj.transform.localScale = Vector3.Lerp(new Vector3(0.2f, 0.2f, 0.2f), new Vector3(2f, 2f, 2f), collision.relativeVelocity.magnitude / 15f);
+            var effect = Instantiate(_collisionEffectPrefab, contact.point, Quaternion.LookRotation(contact.normal));
+            effect.transform.localScale = Vector3.Lerp(new Vector3(0.2f, 0.2f, 0.2f), new Vector3(2f, 2f, 2f), collision.relativeVelocity.magnitude / 15f);
         }
     }
 

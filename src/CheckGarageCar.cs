@@ -17,20 +17,20 @@ public class CheckGarageCar : MonoBehaviour
     // Use this for initialization
     private void Start()
     {
-        var opened = IsOpened();
+        var isOpened = IsOpened();
 
-        if (opened)
+        if (isOpened)
         {
-            var p = Instantiate(Car, transform.position, transform.rotation);
-            p.transform.parent = transform;
+            var car = Instantiate(Car, transform.position, transform.rotation);
+            car.transform.parent = transform;
         }
         else
         {
-            var cc = Instantiate(ClosedCar, transform.position, transform.rotation);
-            cc.transform.parent = transform;
-            var c = cc.GetComponent<ClosedCar>();
-            c.Coins = Coins;
-            c.Real = Real;
+            var closedCarObject = Instantiate(ClosedCar, transform.position, transform.rotation);
+            closedCarObject.transform.parent = transform;
+            var closedCar = closedCarObject.GetComponent<ClosedCar>();
+            closedCar.Coins = Coins;
+            closedCar.Real = Real;
         }
     }
 

@@ -76,7 +76,7 @@ public abstract class Controller : MonoBehaviour
         }
     }
 
-    void invoke(MethodInfo method, object[] attrs, List<MethodInfo> invokes)
+    void invoke(MethodInfo method, object[] attrs, List<MethodInfo> listenerMethods)
     {
         ParameterInfo[] methodParams = method.GetParameters();
         Type[] args = new Type[methodParams.Length];
@@ -85,9 +85,9 @@ public abstract class Controller : MonoBehaviour
             args[i] = methodParams[i].ParameterType;
         }
         
-        MethodInfo method1 = null, method2 = null;
+        MethodInfo listenerMethod = null, callbackTypeGetter = null;
         // looking for delegate creator
-        foreach (MethodInfo mi in invokes)
+        foreach (MethodInfo mi in listenerMethods)
         {
             // The first overload whose generic argument count equals the handler's parameter count
             // wins. OnStartTouch(TouchEvent) resolves to AddListener<TouchEvent>.
@@ -97,10 +97,10 @@ public abstract class Controller : MonoBehaviour
             }
             if (methodParams.Length == 0)
             {
-                method1 = mi;
+                listenerMethod = mi;
                 break;
             }
-            method1 = mi.MakeGenericMethod(args);
+            listenerMethod = mi.MakeGenericMethod(args);
             break;
         }
         foreach (MethodInfo mi in _callbacks)
@@ -111,19 +111,19 @@ public abstract class Controller : MonoBehaviour
             }
             if (methodParams.Length == 0)
             {
-                method2 = mi;
+                callbackTypeGetter = mi;
                 break;
             }
-            method2 = mi.MakeGenericMethod(args);
+            callbackTypeGetter = mi.MakeGenericMethod(args);
             break;
         }
-        Type tp = method2.Invoke(null, new object[] { }) as Type;
+        Type callbackType = callbackTypeGetter.Invoke(null, new object[] { }) as Type;
 
         foreach (object attr in attrs)
         {
             EventAttribute eAttr = (EventAttribute)(attr);
             // The delegate is bound to this instance, so private handlers can be called.
-            method1.Invoke(null, new object[] { eAttr.Name, Delegate.CreateDelegate(tp, this, method) });
+            listenerMethod.Invoke(null, new object[] { eAttr.Name, Delegate.CreateDelegate(callbackType, this, method) });
             if(eAttr.IsPermanent)
             {
                 // Marked on every add and every remove.

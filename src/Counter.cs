@@ -34,9 +34,9 @@ public class Counter : MonoBehaviour
 
         _prevValue = _value;
 
-        var v = (int) Value;
-        var fractPart = Value - v;
-        string valueAsString = v.ToString("D5");
+        var integerPart = (int) Value;
+        var fractPart = Value - integerPart;
+        string valueAsString = integerPart.ToString("D5");
         var len = valueAsString.Length;
         bool isFract = true;
 

@@ -5,8 +5,8 @@ public class DestroyByPool : Action {
 	public GameObject Parent;
 		
 	public override ActionResult Process() {
-		var obj = GameObject.Find(Pool);
-		ObjectPool poolObject = obj.GetComponent<ObjectPool>();
+		var poolGameObject = GameObject.Find(Pool);
+		ObjectPool poolObject = poolGameObject.GetComponent<ObjectPool>();
 		if(Parent == null)
 		{
 			poolObject.Free(gameObject);

@@ -32,7 +32,7 @@ public class DetachAndFolow : MonoBehaviour
         _projector.enabled = _target.gameObject.activeInHierarchy;
 
 	    _transform.position = _target.position - _shift;
-	    var v = _transform.eulerAngles;
-	    _transform.rotation = Quaternion.Euler(new Vector3(v.x, _target.eulerAngles.y - _rShift, v.z));
+	    var eulerAngles = _transform.eulerAngles;
+	    _transform.rotation = Quaternion.Euler(new Vector3(eulerAngles.x, _target.eulerAngles.y - _rShift, eulerAngles.z));
 	}
 }

@@ -77,9 +77,9 @@ public class DistanceManager : MonoBehaviour
         {
             IsBestDistance = true;
             BestDistance = CurrentDistance;
-            Text text = GameObject.Find("TopKm").GetComponent<Text>();
-            text.text = "New Record " + CurrentDistance.ToString("F1");
-            text.DOFade(1f, 0.5f);
+            Text recordText = GameObject.Find("TopKm").GetComponent<Text>();
+            recordText.text = "New Record " + CurrentDistance.ToString("F1");
+            recordText.DOFade(1f, 0.5f);
         }
     }
     //--------------------------------------------------------------

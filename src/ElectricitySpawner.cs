@@ -21,19 +21,19 @@ public class ElectricitySpawner : MonoBehaviour
         var percent = 0f;
         while (percent < 1f)
         {
-            var e = Instantiate(ElectricParticle);
-            e.transform.parent = _path.transform;
-            e.transform.position = _path.transform.position;
-            e.Path = _path;
-            e.CurrentPercent = percent;
+            var particle = Instantiate(ElectricParticle);
+            particle.transform.parent = _path.transform;
+            particle.transform.position = _path.transform.position;
+            particle.Path = _path;
+            particle.CurrentPercent = percent;
             percent += dPercent;
         }
     }
 
     private void Spawn()
     {
-        var e = Instantiate(ElectricParticle);
-        e.Path = _path;
-        e.transform.parent = _path.transform;
+        var particle = Instantiate(ElectricParticle);
+        particle.Path = _path;
+        particle.transform.parent = _path.transform;
     }
 }

@@ -4,9 +4,9 @@ public class FindLevelGameObgect : Action {
 	
 	public override ActionResult Process() {
 		string levelName = blackboard.GetValue<string>("Level");
-		GameObject gameObj = GameObject.Find(levelName);
-		if(gameObj != null) {
-			blackboard.SetValue<GameObject>("LevelObject", gameObj);
+		GameObject levelObject = GameObject.Find(levelName);
+		if(levelObject != null) {
+			blackboard.SetValue<GameObject>("LevelObject", levelObject);
 			return ActionResult.Success;
 		}
 		return ActionResult.Fail;

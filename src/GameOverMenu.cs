@@ -58,10 +58,10 @@ public class GameOverMenu : MonoBehaviour
 
     public void SaveScreenshot()
     {
-        DateTime n = DateTime.Now;
+        DateTime now = DateTime.Now;
         // The parts are not zero-padded, so 9:05:03 gives "_9_5_3". Two saves in the same second
         // get the same name.
-        string fileName = "Yield_" + n.Year + "_" + n.Month + "_" + n.Day + "_" + n.Hour + "_" + n.Minute + "_" + n.Second;
+        string fileName = "Yield_" + now.Year + "_" + now.Month + "_" + now.Day + "_" + now.Hour + "_" + now.Minute + "_" + now.Second;
         // The texture is only set by the screenshot callback; until then it is null.
         ScreenshotManager.SaveImage((Texture2D)ScreenshotHolder.texture, fileName, "jpg");
     }

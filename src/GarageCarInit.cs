@@ -9,12 +9,12 @@ public class GarageCarInit : MonoBehaviour
 	/// <summary>
 	/// An index past the end of the list spawns nothing.
 	/// </summary>
-	void Init(int pos)
+	void Init(int carIndex)
 	{
-		if(CarPrefabs.Count <= pos)
+		if(CarPrefabs.Count <= carIndex)
 			return;
 
-		GameObject car = Instantiate(CarPrefabs[pos], CarPos.position, CarPos.rotation);
-		car.transform.parent = this.gameObject.transform;
+		GameObject car = Instantiate(CarPrefabs[carIndex], CarPos.position, CarPos.rotation);
+		car.transform.parent = transform;
 	}
 }

@@ -20,9 +20,9 @@ public class GarageGenerator : MonoBehaviour
             var parkingPlace = segment.transform.GetChild(0);
             var car = Instantiate(CarsList.Cars[i].Car, parkingPlace.position, parkingPlace.rotation);
             car.transform.parent = segment.transform;
-            var sr = segment.transform.FindChild("Lock").GetComponentInChildren<SpriteRenderer>();
-            sr.gameObject.SetActive(!CarsList.Cars[i].IsOpened());
-            Locks[i] = sr;
+            var lockSprite = segment.transform.FindChild("Lock").GetComponentInChildren<SpriteRenderer>();
+            lockSprite.gameObject.SetActive(!CarsList.Cars[i].IsOpened());
+            Locks[i] = lockSprite;
         }
         for (int i = 0; i < 5; i++)
         {

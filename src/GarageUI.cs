@@ -182,9 +182,9 @@ public class GarageUI : MonoBehaviour
 		Selector.Active = true;
 		// First throws if no car has this in-app id.
 		CheckGarageCar car = Generator.CarsList.Cars.First(c => c.InAppId == carInAppId);
-		int num = System.Array.IndexOf(Generator.CarsList.Cars, car);
-		Debug.Log(car.name + " " + num);
-		UnlockCar(num);
+		int carId = System.Array.IndexOf(Generator.CarsList.Cars, car);
+		Debug.Log(car.name + " " + carId);
+		UnlockCar(carId);
 	}
 
 	void OnPurchaseFailed()

@@ -46,10 +46,9 @@ public class GenerateCoins : Action {
 			return false;
 		}
 		float playerPositionX = car.CurrentPosition.x;
-		float rightPositionX = playerPositionX > 0 ? -1.5f : 1.5f;
-		float leftPositionX = playerPositionX > 0 ? 1.5f : -1.5f;
-		float v = UnityEngine.Random.value;
-		float currentPositionX = v < 0.3f ? leftPositionX : rightPositionX;
+		float otherLaneX = playerPositionX > 0 ? -1.5f : 1.5f;
+		float playerLaneX = playerPositionX > 0 ? 1.5f : -1.5f;
+		float currentPositionX = UnityEngine.Random.value < 0.3f ? playerLaneX : otherLaneX;
 
 		bool fillCoins = true;
 		float firstZPosition = levelObject.transform.position.z - size / 2f + DistanceBetweenCoins;
@@ -65,8 +64,8 @@ public class GenerateCoins : Action {
 		}
 		if(fillCoins) {
 			for (int i = 0; i < number; i++) {
-				var raycastStart = new Vector3(currentPositionX, CoinY, randomStartZ + DistanceBetweenCoins * i);
-				Instantiate(CoinPrefab, raycastStart, Quaternion.identity);
+				var coinPosition = new Vector3(currentPositionX, CoinY, randomStartZ + DistanceBetweenCoins * i);
+				Instantiate(CoinPrefab, coinPosition, Quaternion.identity);
 			}
 		} else {
 			return false;

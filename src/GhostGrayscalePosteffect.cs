@@ -21,16 +21,16 @@ public class GhostGrayscalePosteffect : MonoBehaviour
             var powerupActivationTime = PowerupManager.Instance.PowerupActivationTime(_ghostPowerup);
             var currentColorTime = Time.time - powerupActivationTime;
             var powerupRemainginTime = _ghostPowerup.TimeLength - currentColorTime;
-            var value = _curves.saturation;
+            var saturation = _curves.saturation;
             if (currentColorTime <= 1.0f) // in
             {
-                value = 1f - currentColorTime / 1f;
+                saturation = 1f - currentColorTime / 1f;
             }
             if (powerupRemainginTime <= 2.0f)
             {
-                value = 1f - powerupRemainginTime / 2f;
+                saturation = 1f - powerupRemainginTime / 2f;
             }
-            _curves.saturation = value;
+            _curves.saturation = saturation;
 
         }
         else

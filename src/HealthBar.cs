@@ -42,12 +42,12 @@ public class HealthBar : MonoBehaviour {
     
     IEnumerator DepleteHearth(GameObject icon)
     {        
-        var _blinkCoroutine = StartCoroutine(Blink(icon));
+        var blinkCoroutine = StartCoroutine(Blink(icon));
 
         // Blinks for 5 s, toggling every 0.25 s (20 toggles), then the icon is destroyed.
         yield return new WaitForSeconds(5.0f);
 
-        StopCoroutine(_blinkCoroutine);
+        StopCoroutine(blinkCoroutine);
         Destroy(icon);
 
     }

@@ -25,8 +25,8 @@ public class IfCollideWith : Action {
 
 	void OnCollisionEnter(Collision collision){
 		if(_collide){return;}
-		foreach(var obj in Exclude) {
-			if(collision.gameObject == obj) {
+		foreach(var excluded in Exclude) {
+			if(collision.gameObject == excluded) {
 				return;
 			}
 		}

@@ -5,9 +5,9 @@ public class IncrementValue : Action {
 	public string CountName;
 
 	public override ActionResult Process() {
-		int coin = blackboard.GetValue<int>(ValueName);
+		int value = blackboard.GetValue<int>(ValueName);
 		int count = blackboard.GetValue<int>(CountName);
-		blackboard.SetValue<int>(ValueName, coin + count);
+		blackboard.SetValue<int>(ValueName, value + count);
 		return ActionResult.Success;
 	}
 }

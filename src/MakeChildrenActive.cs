@@ -6,13 +6,13 @@ public class MakeChildrenActive : Action
 
     public override ActionResult Process()
     {
-        GameObject obj = blackboard.GetValue<GameObject>("LevelObject");
-        if (null == obj)
+        GameObject levelObject = blackboard.GetValue<GameObject>("LevelObject");
+        if (null == levelObject)
         {
             return ActionResult.Fail;
         }
 
-        foreach (Transform child in obj.transform)
+        foreach (Transform child in levelObject.transform)
         {
             child.gameObject.SetActive(true);
         }

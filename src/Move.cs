@@ -7,8 +7,8 @@ public class Move : Action
 
     public override ActionResult Process()
     {
-        Vector3 vector = blackboard.GetValue<Vector3>(DirectionValueName);
-        if (vector == Vector3.zero)
+        Vector3 direction = blackboard.GetValue<Vector3>(DirectionValueName);
+        if (direction == Vector3.zero)
         {
             return ActionResult.Fail;
         }
@@ -19,7 +19,7 @@ public class Move : Action
             return ActionResult.Fail;
         }
 
-        transform.Translate(vector * speed * Time.deltaTime);
+        transform.Translate(direction * speed * Time.deltaTime);
         return ActionResult.Success;
     }
 

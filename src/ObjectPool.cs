@@ -57,10 +57,10 @@ public class ObjectPool : MonoBehaviour
     {
         GameObject exist = null;
 
-        foreach (var key in _pool)
-            if (key.Value == false)
+        foreach (var entry in _pool)
+            if (entry.Value == false)
             {
-                exist = key.Key;
+                exist = entry.Key;
                 break;
             }
 

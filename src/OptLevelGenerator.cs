@@ -63,12 +63,12 @@ public class OptLevelGenerator : MonoBehaviour
     {
         for (int i = 0; i < _spawnedSectors.Count; i++)
         {
-            var s = _spawnedSectors[i];
-            var sectorPosition = s.transform.position.z;
-            var sectorLength = s.Length;
+            var sector = _spawnedSectors[i];
+            var sectorPosition = sector.transform.position.z;
+            var sectorLength = sector.Length;
             if ((zPosition >= sectorPosition - sectorLength / 2) && (zPosition <= sectorPosition + sectorLength / 2))
             {
-                return s;
+                return sector;
             }
         }
         return null;
@@ -119,8 +119,7 @@ public class OptLevelGenerator : MonoBehaviour
             _prevSectorWasWithObstacles = !_prevSectorWasWithObstacles;
         }
 
-        var result = available[UnityEngine.Random.Range(0, available.Length)];
-        return result;
+        return available[UnityEngine.Random.Range(0, available.Length)];
     }
 
     private bool SectorCanBeSpawned(OptRoadSector sector)

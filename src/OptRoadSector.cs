@@ -64,7 +64,7 @@ public class OptRoadSector : MonoBehaviour
         return MainCarRoadElevation.Spline.GetPointByPercent(sectorPercent).y;
     }
 
-    public float GetEnemyCarRoadElevationAtPosition(float y)
+    public float GetEnemyCarRoadElevationAtPosition(float x)
     {
         if (EnemyCarRoadElevation == null)
         {
@@ -72,12 +72,12 @@ public class OptRoadSector : MonoBehaviour
         }
 
         var roadWidth = 56.4f;
-        if (y < -roadWidth / 2 || y > roadWidth / 2)
+        if (x < -roadWidth / 2 || x > roadWidth / 2)
         {
             return 0;
         }
 
-        var sectorPercent = y / roadWidth + 0.5f;
+        var sectorPercent = x / roadWidth + 0.5f;
         return EnemyCarRoadElevation.Spline.GetPointByPercent(sectorPercent).y;
     }
 }

@@ -4,9 +4,9 @@ public class PEMainCarSpeedUp : PowerupEffect
 {
     protected override void OnStart()
     {
-        var m = MainCar.Instance.LogicBody.GetComponent<CarMove>();
-        m.MaxSpeed *= 1.5f;
-        m.Speed *= 1.5f;
+        var move = MainCar.Instance.LogicBody.GetComponent<CarMove>();
+        move.MaxSpeed *= 1.5f;
+        move.Speed *= 1.5f;
 
         var stop = MainCar.Instance.LogicBody.GetComponent<CarStop>();
         stop.FastForwardSpeed *= 2;
@@ -16,9 +16,9 @@ public class PEMainCarSpeedUp : PowerupEffect
 
     protected override void OnEnd()
     {
-        var m = MainCar.Instance.LogicBody.GetComponent<CarMove>();
-        m.Speed /= 1.5f;
-        m.MaxSpeed /= 1.5f;
+        var move = MainCar.Instance.LogicBody.GetComponent<CarMove>();
+        move.Speed /= 1.5f;
+        move.MaxSpeed /= 1.5f;
 
         var stop = MainCar.Instance.LogicBody.GetComponent<CarStop>();
         stop.FastForwardSpeed /= 2;

@@ -147,9 +147,9 @@ public class PowerupManager
 				}
 
 				// Remaining time. TimeLength 10 activated at 5 gives 2 s left at time 13.
-				float elapsedTime = powerup.TimeLength - (Time.time - activationTime);
+				float remainingTime = powerup.TimeLength - (Time.time - activationTime);
 
-				var shouldBlink = elapsedTime < _settings.DeactivateBlinkTime;
+				var shouldBlink = remainingTime < _settings.DeactivateBlinkTime;
 				blink |= shouldBlink;
 				if (shouldBlink)
 				{
@@ -157,7 +157,7 @@ public class PowerupManager
 					BlinkColor = powerup.BlinkColor;
 				}
 
-				if (elapsedTime <= 0)
+				if (remainingTime <= 0)
 				{
 					DeactivatePowerup(powerup);
 				}
@@ -295,11 +295,11 @@ public class PowerupManager
 		return GetPowerupEffect(typeof(T)) as T;
 	}
 
-	public PowerupEffect GetPowerupEffect (Type powerupType)
+	public PowerupEffect GetPowerupEffect (Type effectType)
 	{
 		// Returns null for unknown types. The generic overload also returns null when the cast
 		// fails.
-		return _effects.GetValueOrDefault(powerupType, null);
+		return _effects.GetValueOrDefault(effectType, null);
 	}
 
 	private void PopulateDictionaries ()

@@ -19,16 +19,16 @@ public class RenameLevelObject : Action
 	
 	public override ActionResult Process()
 	{
-		GameObject obj = blackboard.GetValue<GameObject>("LevelObject");
+		GameObject levelObject = blackboard.GetValue<GameObject>("LevelObject");
 		int current = blackboard.GetValue<int>("LevelsLoaded");
 
-		if (null == obj)
+		if (null == levelObject)
 		{
 			return ActionResult.Fail;
 		}
 
-		obj.name = obj.name + "_" + current;
-		_objects.Enqueue(obj);
+		levelObject.name = levelObject.name + "_" + current;
+		_objects.Enqueue(levelObject);
 
 		return ActionResult.Success;
 	}

@@ -21,14 +21,14 @@ public class RepositionLevel : Action
     public override ActionResult Process()
     {
         float size = blackboard.GetValue<float>("Size");
-        GameObject obj = blackboard.GetValue<GameObject>("LevelObject");
-        if (null == obj)
+        GameObject levelObject = blackboard.GetValue<GameObject>("LevelObject");
+        if (null == levelObject)
         {
             return ActionResult.Fail;
         }
 
         float nextEdge = blackboard.GetValue<float>("NextLevelEdge");
-        obj.transform.position = new Vector3(0, 0, nextEdge + size / 2);
+        levelObject.transform.position = new Vector3(0, 0, nextEdge + size / 2);
 
         nextEdge += size;
         blackboard.SetValue<float>("NextLevelEdge", nextEdge);

@@ -28,9 +28,9 @@ public class SaveBestScore : Action
 		if (current > best)
 		{
 			DistanceManager.Instance.BestDistance = current;
-            UnityEngine.UI.Text text = GameObject.Find( "TopKm" ).GetComponent<UnityEngine.UI.Text>();
-            text.text = "New Record " + current.ToString( "F1" );
-            text.DOFade( 1.0f, 0.5f );
+            UnityEngine.UI.Text recordText = GameObject.Find( "TopKm" ).GetComponent<UnityEngine.UI.Text>();
+            recordText.text = "New Record " + current.ToString( "F1" );
+            recordText.DOFade( 1.0f, 0.5f );
 
             return ActionResult.Success;
         }

@@ -14,9 +14,9 @@ public class SelectRandomPrefab : Action
             return ActionResult.Fail;
         }
 
-        string obj = Pools.GetRandomPool();
+        string prefab = Pools.GetRandomPool();
 
-        blackboard.SetValue<string>("Prefab", obj);
+        blackboard.SetValue<string>("Prefab", prefab);
         return ActionResult.Success;
     }
 }

@@ -28,21 +28,21 @@ public class SpawnObject : Action, ISpawn
     {
         if (Prewarm && PrewarmPrefab != null)
         {
-            ObjectPool pref = GameObject.Find(PrewarmPrefab).GetComponent<ObjectPool>();
+            ObjectPool pool = GameObject.Find(PrewarmPrefab).GetComponent<ObjectPool>();
 
-            Vector3 vec = transform.forward;
+            Vector3 offset = transform.forward;
             float length = Random.Range(0, PrewarmLength);
-            vec *= length;
-            Vector3 pos = transform.position + vec;
+            offset *= length;
+            Vector3 pos = transform.position + offset;
 
             yield return new WaitForSeconds(Random.Range(PrewarmDelayMin, PrewarmDelayMax));
 
-            GameObject obj = pref.Retain(pos, transform.rotation);
-            if (obj != null)
+            GameObject car = pool.Retain(pos, transform.rotation);
+            if (car != null)
             {
-                SpeedUp(obj);
+                SpeedUp(car);
 
-                MeshContainer[] containers = obj.GetComponentsInChildren<MeshContainer>();
+                MeshContainer[] containers = car.GetComponentsInChildren<MeshContainer>();
                 if (containers != null && containers.Length > 0)
                 {
                     foreach (MeshContainer container in containers)
@@ -67,14 +67,14 @@ public class SpawnObject : Action, ISpawn
         string prefab = blackboard.GetValue<string>("Prefab");
         if (prefab != null)
         {
-            GameObject pref = GameObject.Find(prefab);
-            if (pref == null)
+            GameObject poolObject = GameObject.Find(prefab);
+            if (poolObject == null)
             { 
                 Debug.Log(prefab);
                 return ActionResult.Fail;
             }
 
-            ObjectPool pool = pref.GetComponent<ObjectPool>();
+            ObjectPool pool = poolObject.GetComponent<ObjectPool>();
 
             MeshContainer.CarColor color = _color;
             if( prefab == "Enemy10xPool" )
@@ -82,15 +82,15 @@ public class SpawnObject : Action, ISpawn
                 color = MeshContainer.CarColor.BLUE_LIGHT;
             }
 
-            GameObject obj = pool.Retain(transform.position, transform.rotation);
-            if (null == obj)
+            GameObject car = pool.Retain(transform.position, transform.rotation);
+            if (null == car)
             {
                 return ActionResult.Fail;
             }
 
-            SpeedUp(obj);
+            SpeedUp(car);
 
-            MeshContainer[] containers = obj.GetComponentsInChildren<MeshContainer>();
+            MeshContainer[] containers = car.GetComponentsInChildren<MeshContainer>();
             if (containers != null && containers.Length > 0)
             {
                 foreach (MeshContainer container in containers)
@@ -106,31 +106,31 @@ public class SpawnObject : Action, ISpawn
     }
 
 
-    void SpeedUp( GameObject obj )
+    void SpeedUp( GameObject car )
     {
         float multiplier = blackboard.GetValue<float>("Speed");
         if( multiplier > 0 )
         {
-            VelocityLimit vLimit = obj.GetComponent<VelocityLimit>();
+            VelocityLimit vLimit = car.GetComponent<VelocityLimit>();
             if( vLimit != null )
             {
                 vLimit.VelocityClamp *= multiplier;
             }
 
-            foreach( VelocityLimit temp in obj.GetComponentsInChildren<VelocityLimit>(true) )
+            foreach( VelocityLimit childLimit in car.GetComponentsInChildren<VelocityLimit>(true) )
             {
-                if( temp != vLimit ) temp.VelocityClamp *= multiplier;
+                if( childLimit != vLimit ) childLimit.VelocityClamp *= multiplier;
             }
 
-            WheelTorque wheelTorque = obj.GetComponent<WheelTorque>();
+            WheelTorque wheelTorque = car.GetComponent<WheelTorque>();
             if( wheelTorque != null )
             {
                 wheelTorque.StartPower *= multiplier;
             }
 
-            foreach( WheelTorque temp in obj.GetComponentsInChildren<WheelTorque>(true) )
+            foreach( WheelTorque childTorque in car.GetComponentsInChildren<WheelTorque>(true) )
             {
-                if( temp != wheelTorque ) temp.StartPower *= multiplier;
+                if( childTorque != wheelTorque ) childTorque.StartPower *= multiplier;
             }
         }
     }

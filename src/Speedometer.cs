@@ -37,7 +37,7 @@ public class Speedometer : MonoBehaviour
         GameStateEvents.Instance.GameOver -= OnGameOver;
     }
     //-------------------------------------------------------------
-    void OnGameOver(string s)
+    void OnGameOver(string reason)
     {
         StartCoroutine(Hide());
     }

@@ -239,11 +239,11 @@ public class SplineRenderer : MonoBehaviour
     {
         get
         {
-            bool copied = ownerID == gameObject.GetInstanceID();
+            bool ownsMesh = ownerID == gameObject.GetInstanceID();
 
             // A new mesh replaces the filter's shared one unless ownerID matches this GameObject,
             // so a copy stops editing another object's mesh.
-            if (mf.sharedMesh == null || !copied)
+            if (mf.sharedMesh == null || !ownsMesh)
             {
                 mf.sharedMesh = _mesh = new Mesh();
                 ownerID = gameObject.GetInstanceID();

@@ -88,8 +88,8 @@ public class TryDetachWheels : Action {
         // The wheel inherits the car's current velocity so it flies off with it.
         body.velocity = _body.velocity;
 
-        var mesh = selected.AddComponent<MeshCollider>();
+        var meshCollider = selected.AddComponent<MeshCollider>();
         // Unity requires a convex MeshCollider on a non-kinematic Rigidbody.
-        mesh.convex = true;
+        meshCollider.convex = true;
     }
 }

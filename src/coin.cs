@@ -52,9 +52,9 @@ public class Coin : MonoBehaviour
                 model.SetActive(false);
             }
 
-            foreach (var shines in _shines)
+            foreach (var shine in _shines)
             {
-                shines.transform.DOLocalMoveY(-0.5f, 0.1f).SetRelative();
+                shine.transform.DOLocalMoveY(-0.5f, 0.1f).SetRelative();
             }
 
             for (var j = i + 1; j < coinCount; j ++)

@@ -25,9 +25,9 @@ namespace Analytics
                     s_Instance = FindObjectOfType(typeof(T)) as T;
                     if (s_Instance == null)
                     {
-                        GameObject obj = new GameObject(typeof(T).Name);
-                        DontDestroyOnLoad(obj);
-                        s_Instance = obj.AddComponent(typeof(T)) as T;
+                        GameObject singletonObject = new GameObject(typeof(T).Name);
+                        DontDestroyOnLoad(singletonObject);
+                        s_Instance = singletonObject.AddComponent(typeof(T)) as T;
                     }
                 }
                 return s_Instance;
